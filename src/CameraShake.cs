@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Jitters the camera while shake is above zero. With decreaseFactor 1, a shake of 2 lasts about
+/// two seconds.
+/// </summary>
+[System.Serializable] public class CameraShake : MonoBehaviour {
+	public Camera cameras;
+	public float shake;
+	public float shakeAmount = 0.7f;
+	public float decreaseFactor = 1.0f;
+
+	public virtual void Update () {
+		if (shake <= 0) {
+			shake = 0;
+		} else {
+			cameras.transform.localPosition = Random.insideUnitSphere * shakeAmount;
+			shake -= Time.deltaTime * decreaseFactor;
+		}
+	}
+}

@@ -1,0 +1,109 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+[RequireComponent(typeof(Rigidbody))]
+public class MisilPerseguidor : MonoBehaviour
+{
+	public virtual void Awake()
+	{
+	}
+
+	public MisilPerseguidor()
+	{
+		timeOut = 10f;
+		Rage = 50f;
+		maxTargetDistance = 1000f;
+		maxCorneringForce = 100;
+	}
+
+	public virtual void Update()
+	{
+		// Looks up the Player again every frame, which also restores a target that FixedUpdate
+		// cleared.
+		target = GameObject.FindWithTag("Player").transform;
+	}
+
+	public virtual void Start()
+	{
+		// The velocity doubles once after half a second, and Kill runs after timeOut seconds (10
+		// by default).
+		Invoke("MultiplyVelocity", 0.5f);
+		Invoke("Kill", timeOut);
+	}
+
+	public virtual void MultiplyVelocity()
+	{
+		((Component)this).rigidbody.velocity = ((Component)this).rigidbody.velocity * 2;
+	}
+
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+		// Uses only the first contact. The explosion's up axis is aligned with the surface normal.
+		ContactPoint contactPoint = collision.contacts[0];
+		Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, contactPoint.normal);
+		UnityEngine.Object.Instantiate((UnityEngine.Object)explosion, contactPoint.point, quaternion);
+		Kill();
+	}
+
+	public virtual void Kill()
+	{
+		// Stops the first child emitter, if there is one, and detaches all children.
+		ParticleEmitter particleEmitter = (ParticleEmitter)(object)((Component)this).GetComponentInChildren(typeof(ParticleEmitter));
+		if ((bool)particleEmitter)
+		{
+			particleEmitter.emit = false;
+		}
+		((Component)this).transform.DetachChildren();
+	}
+
+	/// <summary>
+	/// Damage falls off linearly from location. With radius 10 and damage 100, a receiver 4 units
+	/// away takes 60. Colliders without DamageReceiver_SP are skipped.
+	/// </summary>
+	public virtual void AreaDamageEnemies(Vector3 location, float radius, float damage)
+	{
+		Collider[] source = Physics.OverlapSphere(location, radius);
+		foreach (Collider item in source)
+		{
+			DamageReceiver_SP damageReceiver_SP = (DamageReceiver_SP)(object)((Component)item).GetComponent(typeof(DamageReceiver_SP));
+			if (damageReceiver_SP != null)
+			{
+				Vector3 vector = location - ((Component)item).transform.position;
+				float magnitude = ((Vector3)vector).magnitude;
+				float num = 1 - magnitude / radius;
+				damageReceiver_SP.ApplyDamage((float)(damage * num));
+			}
+		}
+	}
+
+	public virtual void FixedUpdate()
+	{
+		if ((bool)target)
+		{
+			Vector3 vector = target.position - ((Component)this).transform.position;
+			// While a target exists, the velocity is replaced every physics step with 1000 units
+			// per second toward it.
+			Vector3 vector2 = ((Vector3)vector).normalized * 1000;
+			((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(vector), 50 * Time.deltaTime);
+			((Component)this).rigidbody.velocity = vector2;
+			// Within 30 units the missile drops its target and keeps its last velocity.
+			if (Vector3.Distance(((Component)this).transform.position, target.position) < 30)
+			{
+				target = null;
+			}
+		}
+	}
+
+	public GameObject explosion;
+
+	public float timeOut;
+
+	public float Rage;
+
+	public float maxTargetDistance;
+
+	public int maxCorneringForce;
+
+	private Transform target;
+}

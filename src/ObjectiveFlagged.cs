@@ -1,0 +1,30 @@
+[System.Serializable]
+public class ObjectiveFlagged : UnityEngine.MonoBehaviour
+{
+    public bool OnFlagged;
+
+    public ObjectiveFlagged()
+    {
+    }
+
+    public virtual void setFlagged(bool state)
+    {
+        OnFlagged = true;
+    }
+
+    /// <summary>
+    /// Stays false until setFlagged is called, and nothing here clears it.
+    /// </summary>
+    public virtual bool getFlagged()
+    {
+        return OnFlagged;
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}

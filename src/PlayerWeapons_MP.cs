@@ -1,0 +1,93 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PlayerWeapons_MP : MonoBehaviour
+{
+	public int currentWeapon;
+
+	public virtual void Start()
+	{
+		// Starts on child 1 locally. Remote copies then ask the server which weapon is current.
+		SelectWeapon(1);
+		if (!((Component)this).networkView.isMine)
+		{
+			((Component)this).networkView.RPC("callCurrentWeapon", RPCMode.Server, new object[0]);
+		}
+	}
+
+	public virtual void FixedUpdate()
+	{
+		// Only the owner sends input. Fire and selection go to every peer, including this one, so
+		// all copies show the same child.
+		if (((Component)this).networkView.isMine)
+		{
+			// Sent on every physics step while space is held.
+			if (Input.GetKey("space"))
+			{
+				((Component)this).networkView.RPC("FireWeapon", RPCMode.All, new object[0]);
+			}
+			if (Input.GetKeyDown("1"))
+			{
+				((Component)this).networkView.RPC("SelectWeapon", RPCMode.All, new object[1] { 0 });
+				// currentWeapon changes only here on the owner and in setCurrentWeapon.
+				// callCurrentWeapon answers with the server's copy.
+				currentWeapon = 0;
+			}
+			else if (Input.GetKeyDown("2"))
+			{
+				((Component)this).networkView.RPC("SelectWeapon", RPCMode.All, new object[1] { 1 });
+				currentWeapon = 1;
+			}
+			else if (Input.GetKeyDown("3"))
+			{
+				((Component)this).networkView.RPC("SelectWeapon", RPCMode.All, new object[1] { 2 });
+				currentWeapon = 2;
+			}
+			else if (Input.GetKeyDown("4"))
+			{
+				((Component)this).networkView.RPC("SelectWeapon", RPCMode.All, new object[1] { 3 });
+				currentWeapon = 3;
+			}
+		}
+	}
+
+	[RPC]
+	public virtual void SelectWeapon(int index)
+	{
+		for (int i = 0; i < ((Component)this).transform.childCount; i = checked(i + 1))
+		{
+			if (i == index)
+			{
+				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(true);
+			}
+			else
+			{
+				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(false);
+			}
+		}
+	}
+
+	[RPC]
+	public virtual void FireWeapon()
+	{
+		((Component)this).BroadcastMessage("Fire");
+	}
+
+	[RPC]
+	public virtual void setCurrentWeapon(int currentW)
+	{
+		currentWeapon = currentW;
+		SelectWeapon(currentW);
+	}
+
+	[RPC]
+	public virtual void callCurrentWeapon()
+	{
+		// Only the server replies, and it sends to every other peer.
+		if (Network.isServer)
+		{
+			((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.Others, new object[1] { currentWeapon });
+		}
+	}
+}

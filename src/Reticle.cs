@@ -1,0 +1,169 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A GUI reticle that follows one enemy. Its states are Normal, Tracked, ONLocked (lock animation
+/// running) and Locked.
+/// </summary>
+[Serializable]
+public class Reticle : MonoBehaviour
+{
+	public Texture2D NormalLocker;
+
+	public Texture2D TrackedLocker;
+
+	public Texture2D LockedLocker;
+
+	public Transform parentObject;
+
+	private string LockerState;
+
+	private Vector3 velocity;
+
+	public float smoothTime;
+
+	public float smooth;
+
+	public bool LockBool;
+
+	public Vector3 LookedPos;
+
+	public Reticle()
+	{
+		LockerState = "Normal";
+		velocity = Vector3.zero;
+		smoothTime = 0.5f;
+		smooth = 1f;
+	}
+
+	public virtual void setParent(Transform parent)
+	{
+		parentObject = parent;
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void FixedUpdate()
+	{
+		// Destroy takes effect at the end of the frame, so the check below still guards the rest
+		// of this call.
+		if ((UnityEngine.Object)parentObject == (UnityEngine.Object)null)
+		{
+			Kill();
+		}
+		if ((UnityEngine.Object)Camera.main != (UnityEngine.Object)null && (UnityEngine.Object)parentObject != (UnityEngine.Object)null)
+		{
+			Vector3 vector = Camera.main.WorldToViewportPoint(parentObject.position);
+			// z is positive only when the enemy is in front of the camera. Otherwise the reticle
+			// stays where it last was.
+			if (vector.z > 0)
+			{
+				((Component)this).transform.position = vector;
+			}
+		}
+	}
+
+	public virtual void Kill()
+	{
+		Destroy(((Component)this).gameObject);
+	}
+
+	public virtual Transform getParent()
+	{
+		return parentObject;
+	}
+
+	public virtual void SetGuiTexture(Texture2D texture)
+	{
+		((Component)this).guiTexture.texture = texture;
+	}
+
+	public virtual Vector3 getCamPosition()
+	{
+		Vector3 result = default(Vector3);
+		// Returns (0,0,0) when the enemy is gone.
+		if (!parentObject)
+		{
+			return result;
+		}
+		return Camera.main.WorldToViewportPoint(parentObject.position);
+	}
+
+	public virtual void SetLocker(string state)
+	{
+		if (state == "Normal")
+		{
+			((Component)this).guiTexture.texture = NormalLocker;
+			LockerState = "Normal";
+			// Starting at screen centre makes the lock animation fly from the centre to the enemy.
+			LookedPos = new Vector3(Screen.width / 2, Screen.height / 2, 1);
+			LockBool = false;
+		}
+		if (state == "Tracked")
+		{
+			((Component)this).guiTexture.texture = TrackedLocker;
+			LockerState = "Tracked";
+			LookedPos = new Vector3(Screen.width / 2, Screen.height / 2, 1);
+			LockBool = false;
+		}
+		if (state == "Locked")
+		{
+			// Repeated lock requests while the animation runs do not restart it.
+			if (!(LockerState == "ONLocked"))
+			{
+				LockBool = true;
+				LookedPos = new Vector3(Screen.width / 2, Screen.height / 2, 1);
+				LockerState = "ONLocked";
+			}
+		}
+	}
+
+	public virtual string getLockerState()
+	{
+		return LockerState;
+	}
+
+	public virtual void OnGUI()
+	{
+		if (LockBool)
+		{
+			Vector3 vector = Camera.main.WorldToScreenPoint(parentObject.position);
+			float num = vector.y;
+			// Screen y grows upward but GUI y grows downward, so y is flipped.
+			num = Screen.height - num;
+			vector.y = num;
+			if (!(vector.z < 0))
+			{
+				// z is zeroed on both points so smoothing and distance work in 2D screen space.
+				LookedPos.z = 0;
+				vector.z = 0;
+				LookedPos = Vector3.SmoothDamp(LookedPos, vector, ref velocity, smoothTime);
+				// Within 20 pixels the lock completes. The state becomes Locked and the animation
+				// stops.
+				if (!(Vector2.Distance(LookedPos, vector) > 20))
+				{
+					((Component)this).guiTexture.texture = LockedLocker;
+					LockerState = "Locked";
+					LockBool = false;
+				}
+				Rect position = new Rect(LookedPos.x - 30, LookedPos.y - 30, 40, 30);
+				GUI.DrawTexture(position, LockedLocker);
+			}
+		}
+	}
+
+	public virtual bool isOutOfScreen(Vector2 pos)
+	{
+		return pos.x < 0 || pos.x > Screen.width || pos.y < 0 || pos.y > Screen.height;
+	}
+
+	public virtual void recetLocker()
+	{
+		LookedPos = new Vector3(Screen.width / 2, Screen.height / 2, 1);
+		((Component)this).guiTexture.texture = TrackedLocker;
+		LockerState = "Tracked";
+		LockBool = false;
+	}
+}

@@ -1,0 +1,920 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Deflects the rudder, ailerons and elevator one degree per frame while a key is held, then eases
+/// each surface back toward neutral after release.
+/// </summary>
+[Serializable]
+public class movimiento_superficiesV4 : MonoBehaviour
+{
+	public GameObject Elevadores;
+
+	public GameObject Timon;
+
+	public GameObject FlapRight;
+
+	public GameObject FlapLeft;
+
+	/// <summary>
+	/// Limit on how far each surface turns in one direction. Each held frame adds one degree, so
+	/// the default of 20 is reached after 20 frames.
+	/// </summary>
+	public int GradosMax;
+
+	/// <summary>
+	/// Each of these six counters holds the degrees currently applied in one direction. The release
+	/// coroutines read them to know how far to turn back.
+	/// </summary>
+	public int izquierda;
+
+	public int derecha;
+
+	public int arribaElev;
+
+	public int abajoElev;
+
+	public int derechaAler;
+
+	public int izquierdaAler;
+
+	public movimiento_superficiesV4()
+	{
+		GradosMax = 20;
+	}
+
+	public virtual void Update()
+	{
+		// Holding both rudder keys moves neither side. This keeps the two counters from rising
+		// together while their rotations cancel out.
+		if (Input.GetKey("q") && (!Input.GetKey("e")) && izquierda < GradosMax)
+		{
+			Timon.transform.Rotate(0, 1, 0);
+			// This counter must rise with every one-degree Rotate so that the release coroutines
+			// undo exactly what was applied.
+			izquierda = checked(izquierda + 1);
+		}
+		// The coroutine starts only on the frame the key comes up. Holding the key again while it
+		// runs lets both change the same counter.
+		if (Input.GetKeyUp("q"))
+		{
+			StartCoroutine_Auto(DoKeyQ());
+		}
+		if (Input.GetKey("e") && (!Input.GetKey("q")) && derecha < GradosMax)
+		{
+			Timon.transform.Rotate(0, -1, 0);
+			derecha = checked(derecha + 1);
+		}
+		if (Input.GetKeyUp("e"))
+		{
+			StartCoroutine_Auto(DoKeyE());
+		}
+		// Each aileron turns opposite to the other, so one counter stands for the deflection of
+		// the pair.
+		if (Input.GetKey("right") && (!Input.GetKey("left")) && derechaAler < GradosMax)
+		{
+			FlapRight.transform.Rotate(0, 1, 0);
+			FlapLeft.transform.Rotate(0, -1, 0);
+			derechaAler = checked(derechaAler + 1);
+		}
+		if (Input.GetKeyUp("right"))
+		{
+			StartCoroutine_Auto(DoKeyRight());
+		}
+		if (Input.GetKey("left") && (!Input.GetKey("right")) && izquierdaAler < GradosMax)
+		{
+			FlapRight.transform.Rotate(0, -1, 0);
+			FlapLeft.transform.Rotate(0, 1, 0);
+			izquierdaAler = checked(izquierdaAler + 1);
+		}
+		if (Input.GetKeyUp("left"))
+		{
+			StartCoroutine_Auto(DoKeyLeft());
+		}
+		if (Input.GetKey("up") && (!Input.GetKey("down")) && arribaElev < GradosMax)
+		{
+			// Up turns the elevator by -1 around Y and down turns it by +1, so each release step
+			// uses the opposite sign of the key it undoes.
+			Elevadores.transform.Rotate(0, -1, 0);
+			arribaElev = checked(arribaElev + 1);
+		}
+		if (Input.GetKeyUp("up"))
+		{
+			StartCoroutine_Auto(DoKeyUp());
+		}
+		if (Input.GetKey("down") && (!Input.GetKey("up")) && abajoElev < GradosMax)
+		{
+			Elevadores.transform.Rotate(0, 1, 0);
+			abajoElev = checked(abajoElev + 1);
+		}
+		if (Input.GetKeyUp("down"))
+		{
+			StartCoroutine_Auto(DoKeyDown());
+		}
+	}
+
+	/// <summary>
+	/// Runs when the down key is released. It first unwinds any up deflection and then any down
+	/// deflection, turning 2 degrees per frame. Ten steps per side cover the default limit: from
+	/// 20, ten steps of 2 bring the counter to 0.
+	/// </summary>
+	public virtual System.Collections.IEnumerator DoKeyDown()
+	{
+		if (arribaElev > 0)
+		{
+			// The yield comes before each rotation, so the first step happens on the next frame.
+			// With nothing to undo, no yield is reached and the coroutine ends at once.
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		// This side runs only after the opposite side is fully done, so the two sides of the
+		// surface never unwind in the same frame.
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+	}
+
+	/// <summary>
+	/// The mirror of DoKeyDown for the up key. Down deflection is undone first, then up deflection,
+	/// 2 degrees per frame for at most ten steps per side.
+	/// </summary>
+	public virtual System.Collections.IEnumerator DoKeyUp()
+	{
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (abajoElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, -2, 0);
+			abajoElev = checked(abajoElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+		if (arribaElev > 0)
+		{
+			yield return null;
+			Elevadores.transform.Rotate(0, 2, 0);
+			arribaElev = checked(arribaElev - 2);
+		}
+	}
+
+	/// <summary>
+	/// Runs when the right key is released. It unwinds the left aileron deflection, then the right,
+	/// for at most ten 2-degree steps per side, with both flaps turned in opposite directions.
+	/// </summary>
+	public virtual System.Collections.IEnumerator DoKeyRight()
+	{
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		// Ten steps of 2 cover a counter of 20. With a higher GradosMax, any deflection past 20
+		// degrees would stay after this coroutine ends.
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+	}
+
+	/// <summary>
+	/// Runs when the left key is released. Right deflection is undone first, but only eight steps
+	/// are given to it here, so from 20 it reaches only 4.
+	/// </summary>
+	public virtual System.Collections.IEnumerator DoKeyLeft()
+	{
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+		if (izquierdaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, 2, 0);
+			FlapLeft.transform.Rotate(0, -2, 0);
+			izquierdaAler = checked(izquierdaAler - 2);
+		}
+	}
+
+	/// <summary>
+	/// Runs when the q key is released. It unwinds the rudder's derecha side first, then izquierda,
+	/// 2 degrees per frame for at most ten steps each.
+	/// </summary>
+	public virtual System.Collections.IEnumerator DoKeyQ()
+	{
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+	}
+
+	/// <summary>
+	/// Runs when the e key is released. It unwinds the izquierda side first, then derecha, at the
+	/// same rate as DoKeyQ.
+	/// </summary>
+	public virtual System.Collections.IEnumerator DoKeyE()
+	{
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (izquierda > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, -2, 0);
+			izquierda = checked(izquierda - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+		if (derecha > 0)
+		{
+			yield return null;
+			Timon.transform.Rotate(0, 2, 0);
+			derecha = checked(derecha - 2);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
