@@ -74,11 +74,11 @@ public class HealthbarFull : MonoBehaviour {
 	/// val is used both as the bar width source and as the percentage text, so 100 shows "100%"
 	/// with a 10 px bar.
 	/// </summary>
-	public virtual  void  setHealthBar (float val){
+	public virtual  HealthbarFull  setHealthBar (float val){
 		HealthBarFullWidth   = val;
 		
 		this.guiText.text = val + "%";
-	
+		return this;
 	}
 	
 	#endregion

@@ -47,6 +47,21 @@ public partial class WriterMachine : MonoBehaviour {
 		WiterMachine();
 	}
 	
+	/// <summary>
+	/// Types the next letter of Message into WriterMachineText once letterTime has passed since the
+	/// last one, or spaceTime after a space, and stops at the end of Message.
+	/// </summary>
+	public virtual void WiterMachine()
+	{
+		if (numLetter >= Message.Length) return;
+		WriterTime = Time.time;
+		float wait = (numLetter > 0 && Message[numLetter - 1] == ' ') ? spaceTime : letterTime;
+		if (WriterTime - lastShot < wait) return;
+		WriterMachineText += Message[numLetter];
+		numLetter++;
+		lastShot = WriterTime;
+	}
+	
 	public virtual void OnGUI()
 	{
 		Rect r = new Rect(Screen.width/2-150, 120, 100, 100);
