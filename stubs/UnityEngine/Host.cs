@@ -41,6 +41,8 @@ namespace UnityEngine
 		/// <summary>Clears the scene, time, input and the GUI record; registered scenes stay.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects)
+				foreach (Object o in go.components.Prepend<Object>(go)) o.destroyed = true;
 			objects.Clear(); toWake.Clear(); toDestroy.Clear(); coroutines.Clear(); invokes.Clear();
 			Drawn.Clear(); Errors.Clear(); Input.Clear(); Physics.Clear();
 			levelToLoad = null; fixedAccumulator = 0;
@@ -133,10 +135,11 @@ namespace UnityEngine
 
 		static void LoadPending()
 		{
-			if (levelToLoad == null) return;
-			var entry = levelToLoad is int index
+			object level = levelToLoad;
+			if (level == null) return;
+			var entry = level is int index
 				? scenes.Where(s => s.Key == index)
-				: scenes.Where(s => s.Value.name == (string)levelToLoad);
+				: scenes.Where(s => s.Value.name == (string)level);
 			levelToLoad = null;
 			foreach (GameObject go in objects.ToList())
 				if (!go.transform.root.gameObject.persistent && !go.isPrefab) DestroyNow(go);
