@@ -8,8 +8,8 @@ public class PlayerWeapons_MP : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// Starts on child 1 locally. Remote copies then ask the server which weapon is current.
-		SelectWeapon(1);
+		// Starts on child 0, its currentWeapon. Remote copies then ask the server which weapon is current.
+		SelectWeapon(0);
 		if (!((Component)this).networkView.isMine)
 		{
 			((Component)this).networkView.RPC("callCurrentWeapon", RPCMode.Server, new object[0]);
