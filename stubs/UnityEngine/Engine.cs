@@ -93,6 +93,7 @@ namespace UnityEngine
 
 		public void RPC(string name, RPCMode mode, params object[] args)
 		{
+			Host.Sent.Add(string.Join(" ", new object[] { name, mode }.Concat(args)));
 			if (mode == RPCMode.All || (mode == RPCMode.Server && Network.isServer)) Host.Rpc(gameObject, name, args);
 		}
 	}

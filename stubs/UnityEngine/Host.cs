@@ -38,11 +38,14 @@ namespace UnityEngine
 		/// <summary>Errors the engine logged: exceptions thrown by scripts and messages with no receiver.</summary>
 		public static readonly List<string> Errors = new List<string>();
 
+		/// <summary>The RPCs this peer sent, whoever they reached: "name mode args".</summary>
+		public static readonly List<string> Sent = new List<string>();
+
 		/// <summary>Clears the scene, time, input and the GUI record; registered scenes stay.</summary>
 		public static void Reset()
 		{
 			objects.Clear(); toWake.Clear(); toDestroy.Clear(); coroutines.Clear(); invokes.Clear();
-			Drawn.Clear(); Errors.Clear(); Input.Clear(); Physics.Clear();
+			Drawn.Clear(); Errors.Clear(); Sent.Clear(); Input.Clear(); Physics.Clear();
 			levelToLoad = null; fixedAccumulator = 0;
 			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1;
 			Application.loadedLevel = 0; Application.loadedLevelName = null; Application.quitRequested = false;
