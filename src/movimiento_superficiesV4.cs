@@ -525,11 +525,25 @@ public class movimiento_superficiesV4 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs when the left key is released. Right deflection is undone first, but only eight steps
-	/// are given to it here, so from 20 it reaches only 4.
+	/// Runs when the left key is released. Right deflection is undone first, then left, for at
+	/// most ten 2-degree steps per side.
 	/// </summary>
 	public virtual System.Collections.IEnumerator DoKeyLeft()
 	{
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
+		if (derechaAler > 0)
+		{
+			yield return null;
+			FlapRight.transform.Rotate(0, -2, 0);
+			FlapLeft.transform.Rotate(0, 2, 0);
+			derechaAler = checked(derechaAler - 2);
+		}
 		if (derechaAler > 0)
 		{
 			yield return null;
