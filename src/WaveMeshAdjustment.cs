@@ -21,7 +21,7 @@ public class WaveMeshAdjustment : MonoBehaviour
 		Vector3[] vertices = mesh.vertices;
 		RaycastHit hit = default(RaycastHit);
 		// Iterate through the edge-vertices
-		for(int edge = 1; edge < vertices.Length - 1; edge += 2)
+		for(int edge = 1; edge < vertices.Length; edge += 2)
 		{
 			// Generate a segment-vector, going in the direction of (vertex-vertex[i] - vertex-vertex[i+1])
 			Vector3 segmentVector = (vertices[edge - 1] - vertices[edge]);
