@@ -84,7 +84,7 @@ public class FlightTests : Play
 		var s = Wire(Add<movimiento_superficiesV4>());
 		Host.Press("right");
 		Host.Frame(count: 25);
-		s.enabled = false;
+		s.enabled = false; // the right release goes unseen, so DoKeyLeft alone undoes the roll
 		Host.Release("right");
 		Host.Frame();
 		s.enabled = true;
