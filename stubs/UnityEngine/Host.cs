@@ -145,7 +145,7 @@ namespace UnityEngine
 				: scenes.Where(s => s.Value.name == (string)level);
 			levelToLoad = null;
 			foreach (GameObject go in objects.ToList())
-				if (!go.transform.root.gameObject.persistent && !go.isPrefab) DestroyNow(go);
+				if (!go.transform.root.gameObject.persistent && !go.transform.root.gameObject.isPrefab) DestroyNow(go);
 			foreach (var scene in entry.Take(1))
 			{
 				Application.loadedLevel = scene.Key;
