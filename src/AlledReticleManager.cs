@@ -33,7 +33,7 @@ public class AlledReticleManager : MonoBehaviour
 				target.recetLocker();
 			}
 			// Locking needs the target on screen. Here minTargetDistance is compared against the
-			// plain distance, not its square, so the default 40000 means 40000 world units.
+			// plain distance, not its square, so the default 4000 means 4000 world units.
 			if (target.getLockerState() != "Locked" && !OutOfScreen(target.getCamPosition()))
 			{
 				Transform parent = target.getParent();
@@ -231,7 +231,7 @@ public class AlledReticleManager : MonoBehaviour
 
 	public AlledReticleManager()
 	{
-		minTargetDistance = 40000;
+		minTargetDistance = 4000;
 	}
 
 	public GameObject ReticlePref;
