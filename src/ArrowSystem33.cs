@@ -63,8 +63,8 @@ public class ArrowSystem33 : MonoBehaviour
 			{
 				Vector3 relativePosition = Camera.main.transform.InverseTransformPoint(target.position);
 				// OutOfWindows still holds the previous step's CheckArrow result. The texture is
-				// therefore cleared one step after the target returns on screen.
-				if (!OutOfWindows)
+				// reset to None before CheckArrow may choose an arrow again.
+				if (OutOfWindows)
 				{
 					target = null;
 					guiTexture.texture = None;
