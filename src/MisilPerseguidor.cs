@@ -48,13 +48,15 @@ public class MisilPerseguidor : MonoBehaviour
 
 	public virtual void Kill()
 	{
-		// Stops the first child emitter, if there is one, and detaches all children.
+		// Stops the first child emitter, if there is one, detaches all children and destroys the
+		// missile.
 		ParticleEmitter particleEmitter = (ParticleEmitter)(object)((Component)this).GetComponentInChildren(typeof(ParticleEmitter));
 		if ((bool)particleEmitter)
 		{
 			particleEmitter.emit = false;
 		}
 		((Component)this).transform.DetachChildren();
+		Destroy(((Component)this).gameObject);
 	}
 
 	/// <summary>
