@@ -38,9 +38,11 @@ namespace UnityEngine
 		/// <summary>Errors the engine logged: exceptions thrown by scripts and messages with no receiver.</summary>
 		public static readonly List<string> Errors = new List<string>();
 
-		/// <summary>Clears the scene, time, input and the GUI record; registered scenes stay.</summary>
+		/// <summary>Clears the scene (its objects count as destroyed), time, input and the GUI record; registered scenes stay.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in objects)
+				foreach (Component c in g.components) c.destroyed = g.destroyed = true;
 			objects.Clear(); toWake.Clear(); toDestroy.Clear(); coroutines.Clear(); invokes.Clear();
 			Drawn.Clear(); Errors.Clear(); Input.Clear(); Physics.Clear();
 			levelToLoad = null; fixedAccumulator = 0;
