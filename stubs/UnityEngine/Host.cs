@@ -41,7 +41,7 @@ namespace UnityEngine
 		/// <summary>The RPCs this peer sent, whoever they reached: "name mode args".</summary>
 		public static readonly List<string> Sent = new List<string>();
 
-		/// <summary>Clears the scene, time, input and the GUI record; registered scenes stay.</summary>
+		/// <summary>Clears the scene (its objects count as destroyed), time, input and the GUI record; registered scenes stay.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in objects)
