@@ -17,8 +17,8 @@ public class GatlingGun : MonoBehaviour
         if (Input.GetKey("left shift"))
         {
             // BroadcastMessage reaches this object and all its children, once per physics step
-            // while held, so fire rate follows the fixed timestep.
-            base.BroadcastMessage("FireMachinegun");
+            // while held; each MachineGun.Fire below keeps to its own fireRate.
+            base.BroadcastMessage("Fire");
         }
         if (Input.GetKeyUp("left shift"))
         {
