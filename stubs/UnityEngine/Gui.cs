@@ -10,7 +10,7 @@ namespace UnityEngine
 
 	public class GUISkin : Object { }
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { ScaleAndCrop }
 
 	public static class GUI
 	{

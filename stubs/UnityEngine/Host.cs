@@ -257,14 +257,14 @@ namespace UnityEngine
 			else obj.destroyed = true;
 		}
 
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Clone(source, map);
 			copy.name = source.name + "(Clone)";
-			if (position.HasValue) copy.transform.localPosition = position.Value;
-			if (rotation.HasValue) copy.transform.localRotation = rotation.Value;
+			copy.transform.localPosition = position;
+			copy.transform.localRotation = rotation;
 			foreach (Component c in map.Values.OfType<Component>()) Remap(c, map);
 			foreach (GameObject g in Tree(copy)) objects.Add(g);
 			foreach (GameObject g in Tree(copy))

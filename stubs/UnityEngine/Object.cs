@@ -45,8 +45,6 @@ namespace UnityEngine
 			return Host.LiveObjects().SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c) && Alive(c));
 		}
 
-		public static Object Instantiate(Object original) { return Host.Instantiate(original, null, null); }
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Host.Instantiate(original, position, rotation);
@@ -69,8 +67,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -180,10 +176,6 @@ namespace UnityEngine
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 
 		public Component GetComponentInChildren(Type type) { return go.GetComponentsInChildren(type).FirstOrDefault(); }
-
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-
-		public Component[] GetComponentsInChildren(Type type) { return go.GetComponentsInChildren(type); }
 
 		public AudioSource audio { get { return (AudioSource)GetComponent(typeof(AudioSource)); } }
 		public Collider collider { get { return (Collider)GetComponent(typeof(Collider)); } }
