@@ -62,24 +62,11 @@ namespace UnityEngine
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
-		// Critically damped spring towards target; stops at target instead of overshooting.
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime)
 		{
-			float dt = Time.deltaTime;
-			smoothTime = Math.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime;
-			float k = omega * dt;
-			float exp = 1f / (1f + k + 0.48f * k * k + 0.235f * k * k * k);
-			Vector3 change = current - target;
-			Vector3 temp = (velocity + omega * change) * dt;
-			velocity = (velocity - omega * temp) * exp;
-			Vector3 output = target + (change + temp) * exp;
-			if (Dot(target - current, output - target) > 0f)
-			{
-				output = target;
-				velocity = zero;
-			}
-			return output;
+			return new Vector3(Mathf.SmoothDamp(current.x, target.x, ref velocity.x, smoothTime),
+				Mathf.SmoothDamp(current.y, target.y, ref velocity.y, smoothTime),
+				Mathf.SmoothDamp(current.z, target.z, ref velocity.z, smoothTime));
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
