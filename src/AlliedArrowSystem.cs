@@ -123,7 +123,7 @@ public class AlliedArrowSystem : MonoBehaviour {
 				guiTexture.texture = Arrows[0];
 			}
 			if(thisTransform.position.x>-5&&thisTransform.position.x<0.19f){
-				guiTexture.texture = Arrows[5];
+				guiTexture.texture = Arrows[7];
 			}	
 		}
 		//BOTTOM

@@ -118,7 +118,7 @@ public class ArrowSystem : MonoBehaviour {
 				guiTexture.texture = Arrows[0];
 			}
 			if(thisTransform.position.x>-5&&thisTransform.position.x<0.19f){
-				guiTexture.texture = Arrows[5];
+				guiTexture.texture = Arrows[7];
 			}	
 		}
 		//BOTTOM

@@ -92,7 +92,7 @@ public class ArrowSystem33 : MonoBehaviour
 		OutOfWindows = false;
 		// Sides are tested left, right, top, bottom, and later matches overwrite earlier ones, so
 		// corners take the top or bottom texture. For example, (-0.2, 0.5) gives Arrows[6], while
-		// (-0.2, 1.3) ends with Arrows[5].
+		// (-0.2, 1.3) ends with Arrows[7].
 		if (!(thisTransform.position.x >= 0))
 		{
 			OutOfWindows = true;
@@ -158,7 +158,7 @@ public class ArrowSystem33 : MonoBehaviour
 			{
 				if (!(thisTransform.position.x >= 0.19f))
 				{
-					guiTexture.texture = Arrows[5];
+					guiTexture.texture = Arrows[7];
 				}
 			}
 		}

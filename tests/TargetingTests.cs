@@ -213,8 +213,8 @@ public class TargetingTests : Play, IDisposable
 		Component[] arrows = ArrowScene(out Transform[] targets);
 		Host.Frame(0.02f, 2);
 		var cases = new[] { (1.2f, 0.8f, 1), (1.2f, 0.5f, 2), (1.2f, 0.2f, 3), (-0.2f, 0.8f, 7), (-0.2f, 0.2f, 5),
-			(0.5f, 1.2f, 0), (0.9f, 1.2f, 1), (0.1f, 1.2f, 5), (0.5f, -0.2f, 4), (0.9f, -0.2f, 3), (0.1f, -0.2f, 5),
-			(-0.2f, 1.3f, 5), (1.2f, -0.2f, 3) };
+			(0.5f, 1.2f, 0), (0.9f, 1.2f, 1), (0.1f, 1.2f, 7), (0.5f, -0.2f, 4), (0.9f, -0.2f, 3), (0.1f, -0.2f, 5),
+			(-0.2f, 1.3f, 7), (1.2f, -0.2f, 3) };
 		foreach (var (x, y, arrow) in cases)
 		{
 			Move(targets, View(x, y));
