@@ -57,7 +57,7 @@ public class AlledReticleManager : MonoBehaviour
 
 	public virtual void SetGuiTexture(Transform Enemy, Texture2D texture)
 	{
-		Component[] components = ReticlesParent.GetComponents(typeof(Reticle));
+		Component[] components = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		foreach (Component component in components)
 		{
 			Reticle reticle = (Reticle)component;

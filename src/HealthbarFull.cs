@@ -60,8 +60,8 @@ public class HealthbarFull : MonoBehaviour {
 
 		if (pos.z < 0) return;
 		
-		// Width is health divided by 10, so 500 gives 50 px, matching the empty bar's width, and
-		// 100 gives 10 px.
+		// Width is HealthBarFullWidth divided by 10, so 500 (full health) gives 50 px, matching the
+		// empty bar's width.
 		Rect boundingBox = new Rect(pos.x-20, pos.y-30, HealthBarFullWidth/10, 3);
 		GUI.DrawTexture(boundingBox, HealthBarFull, ScaleMode.ScaleAndCrop,false,0);
 		
@@ -71,11 +71,10 @@ public class HealthbarFull : MonoBehaviour {
 
 	#region sethealthbar()
 	/// <summary>
-	/// val is used both as the bar width source and as the percentage text, so 100 shows "100%"
-	/// with a 10 px bar.
+	/// val is a percentage: 100 shows "100%" with the full 50 px bar (width 500), 70 a 35 px one.
 	/// </summary>
 	public virtual  HealthbarFull  setHealthBar (float val){
-		HealthBarFullWidth   = val;
+		HealthBarFullWidth   = val * 5;
 		
 		this.guiText.text = val + "%";
 		return this;

@@ -82,8 +82,9 @@ public class LockReticle : MonoBehaviour
 
 	public virtual Vector3 getCamPosition()
 	{
-		Vector3 result = default(Vector3);
-		// Returns (0,0,0) once the followed enemy is gone.
+		Vector3 result = new Vector3(0, 0, -1);
+		// Once the followed enemy is gone this returns a point behind the camera, which counts as
+		// off screen.
 		if (!parentObject)
 		{
 			return result;
@@ -127,7 +128,8 @@ public class LockReticle : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if (LockBool)
+		// Nothing is drawn once the followed enemy is gone.
+		if (LockBool && (bool)parentObject)
 		{
 			Vector3 vector = Camera.main.WorldToScreenPoint(parentObject.position);
 			float num = vector.y;

@@ -75,12 +75,12 @@ public class Radar : MonoBehaviour
 				setMapLocation();
 			}
 		}
-		// Play is called every frame the key is held, which restarts the clip each time.
-		if (Input.GetKey("1"))
+		// Each cue plays once per key press.
+		if (Input.GetKeyDown("1"))
 		{
 			VoiceRockets.Play();
 		}
-		if (Input.GetKey("2"))
+		if (Input.GetKeyDown("2"))
 		{
 			VoiceBombs.Play();
 		}

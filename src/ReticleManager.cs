@@ -100,7 +100,7 @@ public class ReticleManager : MonoBehaviour
 
 	public virtual void SetGuiTexture(Transform Enemy, Texture2D texture)
 	{
-		object components = ReticlesParent.GetComponents(typeof(Reticle));
+		object components = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		Reticle reticle;
 		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(components);
 		while (enumerator.MoveNext())

@@ -111,7 +111,7 @@ public class ReticleManagerAllied : MonoBehaviour {
 		}
 	
 	public virtual void  SetGuiTexture (Transform Enemy, Texture2D texture){
-		object[] _reticleArray = ReticlesParent.GetComponents(typeof(Reticle));
+		object[] _reticleArray = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		foreach(Reticle reticle in _reticleArray)
 			{
 				if (reticle.getParent () ==Enemy) 

@@ -205,7 +205,7 @@ public class DamageTests : Play
 		Host.Frame();
 		Assert.Equal("70%", bar.guiText.text);
 		Drawn full = Host.Drawn.Find(d => d.texture == bar.HealthBarFull), empty = Host.Drawn.Find(d => d != full);
-		Assert.Equal(new[] { 620f, 620, 7, 50 }, new[] { full.rect.x, empty.rect.x, full.rect.width, empty.rect.width });
+		Assert.Equal(new[] { 620f, 620, 35, 50 }, new[] { full.rect.x, empty.rect.x, full.rect.width, empty.rect.width });
 		Assert.Equal(empty.rect.y, full.rect.y);
 		Assert.InRange(full.rect.y, 0, 330);
 		Assert.True(empty.depth > full.depth);

@@ -76,6 +76,9 @@ public class TargetingTests : Play, IDisposable
 		Reticle[] r = Reticles(m);
 		Reticle rn = r.Single(x => x.getParent() == near), rf = r.Single(x => x.getParent() == far);
 		Near(new Vector3(0.5731f, 0.5f, 2000), rf.transform.position);
+		Texture2D mark = Tex("mark");
+		m.SetGuiTexture(far, mark);
+		Assert.Same(mark, rf.guiTexture.texture);
 		Assert.Same(rn, m.target);
 		Assert.Equal("ONLocked", rn.getLockerState());
 		Assert.Null((Transform)m.getTargetTransform());
@@ -99,11 +102,13 @@ public class TargetingTests : Play, IDisposable
 		near.position = new Vector3(0, 0, 1000);
 		Host.Press("d");
 		Host.Frame();
-		Assert.Same(type == typeof(ReticleManager) ? rn : rf, m.target);
+		Reticle t = m.target;
+		Assert.Same(type == typeof(ReticleManager) ? rn : rf, t);
 
-		UnityEngine.Object.Destroy(far.gameObject);
+		UnityEngine.Object.Destroy(t.getParent().gameObject); // the target's enemy is shot down
 		Host.Frame(0.02f, 2);
-		Assert.Same(rn, Assert.Single((Reticle[])Reticles(m)));
+		Assert.Equal("Tracked", t.getLockerState());
+		Assert.Same(t == rn ? rf : rn, Assert.Single((Reticle[])Reticles(m)));
 		m.enabled = false;
 		Host.Frame();
 		Assert.Empty((Reticle[])Reticles(m));
@@ -134,12 +139,14 @@ public class TargetingTests : Play, IDisposable
 		Assert.Equal("Tracked", ((Reticle)m.target).getLockerState());
 	}
 
-	[Fact]
-	public void LockReticleFollowsFliesToLockAndRemovesItself()
+	[Theory]
+	[InlineData(typeof(LockReticle), 40)]
+	[InlineData(typeof(Reticle), 30)]
+	public void LockReticleFollowsFliesToLockAndRemovesItself(Type type, float height)
 	{
 		Player();
 		Transform enemy = Target("Enemy", 600, 300, 1000);
-		var r = Add<LockReticle>();
+		dynamic r = new GameObject(type.Name).AddComponent(type);
 		r.gameObject.AddComponent<GUITexture>();
 		r.LockedLocker = Tex("locked");
 		r.setParent(enemy);
@@ -148,12 +155,15 @@ public class TargetingTests : Play, IDisposable
 		r.SetLocker("Locked");
 		Host.Frame();
 		Assert.Equal("ONLocked", r.getLockerState());
-		Assert.Equal(40, Host.Drawn.Single(d => d.texture == r.LockedLocker).rect.height);
+		Assert.Equal(height, Host.Drawn.Single(d => d.texture == r.LockedLocker).rect.height);
 		Assert.InRange(UntilLocked(r), 10, 300);
 		Assert.InRange(Vector2.Distance(BoxPoint(r.LockedLocker), new Vector2(1014.1f, 172.9f)), 0, 20);
 		Assert.Same(r.LockedLocker, r.guiTexture.texture);
-		UnityEngine.Object.Destroy(enemy.gameObject);
+		r.SetLocker("Normal");
+		r.SetLocker("Locked");
+		UnityEngine.Object.Destroy(enemy.gameObject); // shot down while the lock animation runs
 		Host.Frame(0.02f, 2);
+		Assert.DoesNotContain(Host.Drawn, d => d.texture == r.LockedLocker);
 		Assert.False(r);
 	}
 
@@ -245,6 +255,11 @@ public class TargetingTests : Play, IDisposable
 		Host.Frame();
 		Assert.Same(last.gameObject, c.GetTarget());
 		Near(new Vector3(0.5f, 0.5f, 1900), c.crosshair.transform.position);
+		last.position = new Vector3(0, 0, 1500);
+		Target("Enemy", 0, 0, 5000); // listed last but out of reach: the size still follows the target
+		Host.Frame();
+		Assert.Same(last.gameObject, c.GetTarget());
+		Near(new Vector3(0.05f, 0.05f, 0), c.crosshair.transform.localScale, 1e-4f);
 	}
 
 	[Fact]

@@ -103,10 +103,11 @@ public class WorldTests : Play
 		Assert.Equal(50, spinner.transform.eulerAngles.y, 2);
 		Assert.Equal(30, rotator.transform.eulerAngles.y, 2);
 		Assert.Equal(20, radar.transform.eulerAngles.y, 2);
-		Host.Run(1.5f);
-		Assert.True(arrow.transform.position.y > 1.5f);
+		Assert.Equal(0.0162f, arrow.transform.position.y, 3);
+		Host.Run(4);
+		Assert.Equal(-0.02f, arrow.transform.position.y, 3);
 		Host.Run(5);
-		Assert.True(arrow.transform.position.y < -1.5f);
+		Assert.Equal(0.02f, arrow.transform.position.y, 3);
 	}
 
 	[Fact]
