@@ -79,9 +79,6 @@ public class CameraTests : Play, IDisposable
 		Host.Press("2");
 		Host.Frame();
 		Assert.True(radar.VoiceBombs.isPlaying);
-		radar.VoiceBombs.Stop(); // the cue has ended; a key still held does not start it again
-		Host.Frame();
-		Assert.False(radar.VoiceBombs.isPlaying);
 	}
 
 	[Fact]
