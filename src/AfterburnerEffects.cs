@@ -200,8 +200,7 @@ public class AfterburnerEffects : MonoBehaviour {
 			StartCoroutine(Esperar());
 			
 		}
-		// A quick release under 0.5 s stops SonidoAfter2 before the coroutine plays it, so it can
-		// still start afterward.
+		// A quick release under 0.5 s comes before the coroutine, which then plays nothing.
 		if (Input.GetKeyUp ("w"))
 		{
 			SonidoAfter.Stop();
@@ -215,6 +214,7 @@ public class AfterburnerEffects : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.5f);
 		
+		if (Input.GetKey ("w"))
 		SonidoAfter2.Play();
 		
 	}

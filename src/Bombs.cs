@@ -51,7 +51,7 @@ public class Bombs : MonoBehaviour {
 				
 				// With radius 100, a receiver 25 units away gets 1 - 0.25 = 0.75, so 75 damage.
 				// Every peer runs this, but only the server applies the damage.
-				var hitDamage = 1 - hitDistance / radius; //work out damage using linear interpolation
+				var hitDamage = Mathf.Max(0, 1 - hitDistance / radius); //work out damage using linear interpolation, none past the radius
         
 				//Network damage
 				if(Network.isServer)

@@ -31,7 +31,7 @@ public class BombsLauncher : MonoBehaviour {
 	
 	public virtual void  OnGUI (){
 		// The label is drawn 135 px right of and 50 px above the screen center.
-		GUI.Label (new Rect (Screen.width / 2 + 135, Screen.height / 2 - 50, 200, 30), "Bombs Left: " + ammoCount.ToString ("#.")); //draw ammo text
+		GUI.Label (new Rect (Screen.width / 2 + 135, Screen.height / 2 - 50, 200, 30), "Bombs Left: " + ammoCount.ToString ("0")); //draw ammo text
 	}
     
     public virtual void  Main () {}

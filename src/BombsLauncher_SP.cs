@@ -100,7 +100,7 @@ public class BombsLauncher_SP : MonoBehaviour {
 	
 	public virtual void  OnGUI (){
         GUI.skin = skin;
-        GUI.Box(new Rect(Screen.width / 2 + 250, Screen.height * 0.9f, 100, 20), "Bombs Left: " + ammoCount.ToString("#."));//draw ammo text
+        GUI.Box(new Rect(Screen.width / 2 + 250, Screen.height * 0.9f, 100, 20), "Bombs Left: " + ammoCount.ToString("0"));//draw ammo text
 		GUI.Box(new Rect(Screen.width * 0.36f, Screen.height * 0.95f, 220, 20), "Press Key (1) to Activate Rockets"); //draw help text
     }
     

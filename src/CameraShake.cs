@@ -9,13 +9,20 @@ using UnityEngine;
 	public float shake;
 	public float shakeAmount = 0.7f;
 	public float decreaseFactor = 1.0f;
+	private Vector3 restPosition;
+
+	public virtual void Start () {
+		restPosition = cameras.transform.localPosition;
+	}
 
 	public virtual void Update () {
 		if (shake <= 0) {
 			shake = 0;
 		} else {
-			cameras.transform.localPosition = Random.insideUnitSphere * shakeAmount;
+			// The jitter is about the camera's rest position, which it takes again when the shake ends.
+			cameras.transform.localPosition = restPosition + Random.insideUnitSphere * shakeAmount;
 			shake -= Time.deltaTime * decreaseFactor;
+			if (shake <= 0) cameras.transform.localPosition = restPosition;
 		}
 	}
 }

@@ -11,6 +11,7 @@ public class CannonFire : MonoBehaviour {
 	public AudioSource GatlingC;
 	
 	public ParticleEmitter FireParticles;
+	private bool firing;
 
 	#region FixedUpdate
 	// FixedUpdate is called every fixed framerate frame
@@ -25,16 +26,18 @@ public class CannonFire : MonoBehaviour {
 	   	}
 		
 		
-		// GetKeyDown and GetKeyUp are read from FixedUpdate, so a press can be missed or seen
-		// twice when the frame rate and physics rate differ.
-		if(Input.GetKeyDown ("left shift" ))
+		// The key is read as held or not on each physics step, so a press or release that falls
+		// between steps is seen once, on the next step.
+		if(Input.GetKey ("left shift" ) && !firing)
 		{
+			firing = true;
 			GatlingA.Play();
 			GatlingB.Play();
 		}
 		
-		if(Input.GetKeyUp ("left shift" ))
+		if(!Input.GetKey ("left shift" ) && firing)
 		{
+			firing = false;
 			FireParticles.emit = false;
 
   			

@@ -12,12 +12,12 @@ public class GatlingGun : MonoBehaviour
     public AudioSource GatlingA;
     public AudioSource GatlingB;
     public AudioSource GatlingC;
-    public virtual void FixedUpdate()
+    public virtual void Update()
     {
         if (Input.GetKey("left shift"))
         {
-            // BroadcastMessage reaches this object and all its children, once per physics step
-            // while held; each MachineGun.Fire below keeps to its own fireRate.
+            // BroadcastMessage reaches this object and all its children, once per frame while
+            // held; each MachineGun.Fire below keeps to its own fireRate.
             base.BroadcastMessage("Fire");
         }
         if (Input.GetKeyUp("left shift"))

@@ -216,6 +216,8 @@ public class JetEngineEffects : MonoBehaviour {
 	
 	public virtual IEnumerator Esperar(){
 		yield return new WaitForSeconds(0.5f);
+		// Nothing plays if "w" was released meanwhile.
+		if (Input.GetKey ("w"))
 		SonidoAfter2.Play();
 	}
 	#endregion
@@ -231,13 +233,14 @@ public class JetEngineEffects : MonoBehaviour {
 	#region BajarPitch()
 	public virtual IEnumerator BajarPitch()
 	{
-		// Each yield waits one frame, so pitch goes 0.6, 0.5, 0.4 over three frames.
+		// Each yield waits one frame, so pitch goes 0.6, 0.5, 0.4 over three frames, while "s" is
+		// still held.
 		yield return null;
-		DownPitch.pitch = 0.6f;
+		if (Input.GetKey("s")) DownPitch.pitch = 0.6f;
 		yield return null;
-		DownPitch.pitch = 0.5f;
+		if (Input.GetKey("s")) DownPitch.pitch = 0.5f;
 		yield return null;
-		DownPitch.pitch = 0.4f;
+		if (Input.GetKey("s")) DownPitch.pitch = 0.4f;
 	}
 	#endregion
 }

@@ -21,7 +21,10 @@ public class MisilPerseguidor : MonoBehaviour
 	{
 		// Looks up the Player again every frame, which also restores a target that FixedUpdate
 		// cleared.
-		target = GameObject.FindWithTag("Player").transform;
+		if ((bool)GameObject.FindWithTag("Player"))
+		{
+			target = GameObject.FindWithTag("Player").transform;
+		}
 	}
 
 	public virtual void Start()
@@ -73,7 +76,7 @@ public class MisilPerseguidor : MonoBehaviour
 			{
 				Vector3 vector = location - ((Component)item).transform.position;
 				float magnitude = ((Vector3)vector).magnitude;
-				float num = 1 - magnitude / radius;
+				float num = Mathf.Max(0, 1 - magnitude / radius);
 				damageReceiver_SP.ApplyDamage((float)(damage * num));
 			}
 		}

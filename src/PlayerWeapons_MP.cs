@@ -16,37 +16,37 @@ public class PlayerWeapons_MP : MonoBehaviour
 		}
 	}
 
-	public virtual void FixedUpdate()
+	public virtual void Update()
 	{
 		// Only the owner sends input. Fire and selection go to every peer, including this one, so
 		// all copies show the same child.
 		if (((Component)this).networkView.isMine)
 		{
-			// Sent on every physics step while space is held.
+			// Sent on every frame while space is held.
 			if (Input.GetKey("space"))
 			{
 				((Component)this).networkView.RPC("FireWeapon", RPCMode.All, new object[0]);
 			}
 			if (Input.GetKeyDown("1"))
 			{
-				((Component)this).networkView.RPC("SelectWeapon", RPCMode.All, new object[1] { 0 });
-				// currentWeapon changes only here on the owner and in setCurrentWeapon.
-				// callCurrentWeapon answers with the server's copy.
+				((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 0 });
+				// setCurrentWeapon sets currentWeapon on every copy, the server's too, which
+				// callCurrentWeapon answers with.
 				currentWeapon = 0;
 			}
 			else if (Input.GetKeyDown("2"))
 			{
-				((Component)this).networkView.RPC("SelectWeapon", RPCMode.All, new object[1] { 1 });
+				((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 1 });
 				currentWeapon = 1;
 			}
 			else if (Input.GetKeyDown("3"))
 			{
-				((Component)this).networkView.RPC("SelectWeapon", RPCMode.All, new object[1] { 2 });
+				((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 2 });
 				currentWeapon = 2;
 			}
 			else if (Input.GetKeyDown("4"))
 			{
-				((Component)this).networkView.RPC("SelectWeapon", RPCMode.All, new object[1] { 3 });
+				((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 3 });
 				currentWeapon = 3;
 			}
 		}

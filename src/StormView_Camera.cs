@@ -32,12 +32,13 @@ public class StormView_Camera : MonoBehaviour {
 			targetLookAtOffset.x = Input.GetAxis("Horizontal") * 8 ;		
 			
 			
-			if (Input.GetKeyDown("up")) 
+			// Held keys are read, as a press between physics steps has no key-down on a step.
+			if (Input.GetKey("up")) 
 			{
 				targetLookAtOffset.y = -5;
 			}
 			
-			if (Input.GetKeyDown("down")) 
+			if (Input.GetKey("down")) 
 			{
 				targetLookAtOffset.y = 5;
 			}

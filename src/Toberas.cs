@@ -47,10 +47,22 @@ public class Toberas : MonoBehaviour
 		}
 		if(Input.GetKeyUp("w"))
 			StartCoroutine(DoKeyW());
+		// Two returns running at once can both take the last step, carrying the nozzle past
+		// neutral and its counter below zero; the surplus is turned back here.
+		if (gradosArriba < 0)
+		{
+			transform.Rotate(0,gradosArriba,0);
+			gradosArriba = 0;
+		}
+		if (gradosAbajo < 0)
+		{
+			transform.Rotate(0,-gradosAbajo,0);
+			gradosAbajo = 0;
+		}
 	}
 	
 	/// <summary>
-	/// Undoes the W steps first, then the S steps. Each counter is read again after every wait, so
+	/// Undoes the W steps first, then the S steps. Each counter is checked before every wait, so
 	/// key presses during the unwind change what is left. Example: gradosArriba = 10 and
 	/// gradosAbajo = 0 gives ten +1 steps over about 0.5 s.
 	/// </summary>

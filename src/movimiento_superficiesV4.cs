@@ -111,6 +111,40 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		{
 			StartCoroutine_Auto(DoKeyDown());
 		}
+		// A 2-degree return step from an odd count, or two returns running at once, can carry a
+		// surface past neutral and its counter below zero; the surplus is turned back here.
+		if (izquierda < 0)
+		{
+			Timon.transform.Rotate(0, -izquierda, 0);
+			izquierda = 0;
+		}
+		if (derecha < 0)
+		{
+			Timon.transform.Rotate(0, derecha, 0);
+			derecha = 0;
+		}
+		if (derechaAler < 0)
+		{
+			FlapRight.transform.Rotate(0, -derechaAler, 0);
+			FlapLeft.transform.Rotate(0, derechaAler, 0);
+			derechaAler = 0;
+		}
+		if (izquierdaAler < 0)
+		{
+			FlapRight.transform.Rotate(0, izquierdaAler, 0);
+			FlapLeft.transform.Rotate(0, -izquierdaAler, 0);
+			izquierdaAler = 0;
+		}
+		if (arribaElev < 0)
+		{
+			Elevadores.transform.Rotate(0, arribaElev, 0);
+			arribaElev = 0;
+		}
+		if (abajoElev < 0)
+		{
+			Elevadores.transform.Rotate(0, -abajoElev, 0);
+			abajoElev = 0;
+		}
 	}
 
 	/// <summary>

@@ -148,6 +148,7 @@ public class CameraTests : Play, IDisposable
 		Near(new Vector3(0, -1, 1).normalized, cam.transform.forward);
 		Host.Press("right");
 		Host.Press("up");
+		Host.Frame(0.01f); // pressed on a frame with no physics step
 		Host.Run(3);
 		Near(new Vector3(8, -7, 2).normalized, cam.transform.forward);
 		Host.Release("right");

@@ -286,6 +286,11 @@ public class EnemyTests : Play
 		Assert.True(speed.enabled);
 		Near(stop + new Vector3(0, 0, 10), boat.transform.position, 0.3f);
 		Assert.Equal(2, Shells.Length);
+		foreach (GameObject g in GameObject.FindGameObjectsWithTag("Allied")) Object.Destroy(g);
+		Object.Destroy(player.gameObject); // nothing is left to shoot at
+		Host.Frame(0.02f, 2);
+		Assert.True(speed.enabled);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

@@ -79,6 +79,42 @@ public class FlightTests : Play
 	}
 
 	[Fact]
+	public void OddHoldsAndReturnsRunningAtOnceStillEndAtNeutral()
+	{
+		foreach (var type in new[] { typeof(PlaneControls), typeof(movimiento_superficiesV3), typeof(movimiento_superficiesV4) })
+		{
+			Host.Reset();
+			var s = Wire(new GameObject("Plane").AddComponent(type));
+			Host.Press("q");
+			Host.Frame(count: 3); // an odd number of degrees
+			Host.Release("q");
+			Host.Run(2);
+			Assert.Equal(0, Angle(Parts(s, "Timon")[0]), 2);
+			Host.Press("up");
+			Host.Frame(count: 2);
+			Host.Press("down");
+			Host.Frame();
+			Host.Release("up");
+			Host.Release("down"); // both releases start a return
+			Host.Run(2);
+			Assert.Equal(0, Get(s, "arribaElev"));
+			Assert.Equal(0, Angle(Parts(s, "Elevadores")[0]), 2);
+		}
+		Host.Reset();
+		var nozzle = Add<Toberas>();
+		Host.Press("w");
+		Host.Frame(count: 2);
+		Host.Release("w");
+		Host.Frame();
+		Host.Press("s");
+		Host.Frame();
+		Host.Release("s"); // the second return starts while the first still runs
+		Host.Run(2);
+		Assert.Equal(new[] { 0, 0 }, new[] { nozzle.gradosAbajo, nozzle.gradosArriba });
+		Assert.Equal(0, Angle(nozzle.gameObject), 2);
+	}
+
+	[Fact]
 	public void V4LeftReleaseBringsAFullRightRollBackToNeutral()
 	{
 		var s = Wire(Add<movimiento_superficiesV4>());

@@ -62,7 +62,7 @@ public class NetworkTests : Play
 		Assert.True(gun.gameObject.active);
 		Assert.False(bombs.gameObject.active);
 		Host.Press("2");
-		Host.Frame();
+		Host.Frame(0.01f); // a frame with no physics step
 		Host.Release("2");
 		Assert.Equal(1, player.currentWeapon);
 		Assert.False(gun.gameObject.active);
@@ -71,7 +71,7 @@ public class NetworkTests : Play
 		Host.Frame(0.02f, 3);
 		Assert.Equal(17, bombs.ammoCount);
 		Assert.Equal(2000, gun.GetBulletsLeft());
-		Assert.Equal(new[] { "SelectWeapon All 1", "FireWeapon All", "FireWeapon All", "FireWeapon All" }, Host.Sent);
+		Assert.Equal(new[] { "setCurrentWeapon All 1", "FireWeapon All", "FireWeapon All", "FireWeapon All" }, Host.Sent);
 		Assert.Empty(Host.Errors);
 	}
 

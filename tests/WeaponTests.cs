@@ -244,7 +244,7 @@ public class WeaponTests : Play
 		Assert.True(target.hitPoints < 100);
 		Assert.True(a.isPlaying && c.isPlaying && !b.isPlaying);
 		Host.Release("left shift");
-		Host.Frame();
+		Host.Frame(0.01f); // a frame with no physics step
 		Assert.True(b.isPlaying && !a.isPlaying);
 		Assert.Empty(Host.Errors);
 	}
@@ -274,7 +274,7 @@ public class WeaponTests : Play
 		Assert.True(cannon.GatlingA.isPlaying && cannon.GatlingB.isPlaying && cannon.FireParticles.emit);
 		Assert.True(mini.GatlingB.isPlaying && mini.FireParticles.emit);
 		Host.Release("left shift");
-		Host.Frame();
+		Host.Frame(0.01f, 2); // released on a frame with no physics step
 		Assert.True(cannon.GatlingC.isPlaying);
 		Assert.False(cannon.GatlingB.isPlaying || cannon.FireParticles.emit || mini.GatlingB.isPlaying || mini.FireParticles.emit);
 	}
