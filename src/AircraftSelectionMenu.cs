@@ -46,7 +46,7 @@ public class AircraftSelectionMenu : MonoBehaviour {
 		// JetsInfoTextures needs aircraftNum + 1 entries, since currentAircraft ranges 0 through
 		// aircraftNum.
 		GUI.DrawTexture(new Rect(0,0, 500, 200), JetsInfoTextures[currentAircraft]);
-		jetXpos = Mathf.SmoothDamp (jetXpos, targetXPos, ref xVelocity, smoothTime);
+		jetXpos = jetPos;
 
 		Screen.showCursor = true;
 		if(GUI.Button( new Rect(widthSize * 0.86f, heightSize * 0.915f, widthSize * 0.1f, heightSize * 0.068f), " ", "Select"))

@@ -106,6 +106,8 @@ public class Mission : MonoBehaviour
 			GUI.Label(new Rect(Screen.width / 2 - 20, Screen.height / 2 - 10, 300, 200), "Game Over!");
 			if (time >= 400)
 			{
+				// Full speed again, so the next level does not run at half speed.
+				Time.timeScale = 1;
 				Application.LoadLevel(1);
 			}
 		}

@@ -43,7 +43,7 @@ public class MissionSelection : MonoBehaviour {
 		GUI.DrawTexture(new Rect (widthSize * missionPos,heightSize * MissionYpos, 500,200), MissionsTexture);
 		// MissionInfoTextures needs an entry for every currentMission value, 0 through MissionNum.
 		GUI.DrawTexture(new Rect(0,0, 500, 200), MissionInfoTextures[currentMission]);
-		MissionXpos = Mathf.SmoothDamp (MissionXpos, targetXPos, ref xVelocity, smoothTime);
+		MissionXpos = missionPos;
 
 		Screen.showCursor = true;
 		

@@ -9,11 +9,11 @@ public class ObjectiveFlagged : UnityEngine.MonoBehaviour
 
     public virtual void setFlagged(bool state)
     {
-        OnFlagged = true;
+        OnFlagged = state;
     }
 
     /// <summary>
-    /// Stays false until setFlagged is called, and nothing here clears it.
+    /// Stays false until setFlagged(true) is called; setFlagged(false) clears it.
     /// </summary>
     public virtual bool getFlagged()
     {

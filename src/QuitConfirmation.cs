@@ -22,7 +22,6 @@ public class QuitConfirmation : MonoBehaviour {
 		if(GUI.Button( new Rect((Screen.width + 13) / 2, (Screen.height + 50) / 2, 86, 50), " ", "Yes"))
 		{
 			StartCoroutine(Salir());
-			Application.Quit();
 		}
 		if (GUI.Button( new Rect((Screen.width - 187) / 2, (Screen.height + 50) / 2, 87, 50), " ", "No"))
 		{
@@ -35,6 +34,8 @@ public class QuitConfirmation : MonoBehaviour {
 		// The half-second wait lets the click play before the scene changes.
 		yield return new WaitForSeconds (0.5f);	    
 		Application.LoadLevel("Menu Credits");	
+		// Quitting waits for the click and the credits load above.
+		Application.Quit();
 	}
 	
 	IEnumerator  Volver (){

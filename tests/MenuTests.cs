@@ -208,16 +208,16 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void QuitYesQuitsThenShowsCreditsAndNoGoesBack()
+	public void QuitYesShowsCreditsThenQuitsAndNoGoesBack()
 	{
 		var q = Add<QuitConfirmation>();
 		q.Sonido = Sound(q);
 		Host.Frame();
 		Click("Yes");
-		Assert.True(Application.isQuitRequested);
 		Assert.True(q.Sonido.isPlaying);
 		Assert.InRange(UntilLoad(), 0.5f, 0.55f);
 		Assert.Equal("Menu Credits", Application.loadedLevelName);
+		Assert.True(Application.isQuitRequested);
 		AudioSource s = null;
 		Assert.Null(Then<QuitConfirmation>(() => Click("No"), c => s = c.Sonido = Sound(c)));
 		Assert.True(s.isPlaying);

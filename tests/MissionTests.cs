@@ -177,5 +177,6 @@ public class MissionTests : Play
 		Assert.Equal(0, Application.loadedLevel);
 		Host.Frame();
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 	}
 }
