@@ -26,11 +26,13 @@ public class Mission : MonoBehaviour
 
 	/// <summary>
 	/// Order matters: game-over check, then objective advance, then running whichever objective
-	/// became current.
+	/// became current. After a game over the objectives no longer advance, so the mission cannot
+	/// also end as won.
 	/// </summary>
 	public virtual void Update()
 	{
 		CheckProtectedObjectives();
+		if (!GameOver)
 		ObjectiveTransition();
 		if (activateObjective && currentObjective < Objectives.Length)
 		{

@@ -7,8 +7,9 @@ public class QuitConfirmation : MonoBehaviour {
 	public AudioSource Sonido;
 
 
-	void  FixedUpdate (){
-		if(Input.GetKey(KeyCode.Escape))
+	// A new press is needed, so the Escape still held from the screen before does not leave at once.
+	void  Update (){
+		if(Input.GetKeyDown("escape"))
 			Application.LoadLevel("Menu Principal");
 	}
 	

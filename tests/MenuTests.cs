@@ -235,6 +235,8 @@ public class MenuTests : Play
 		Assert.Equal("Menu Principal", Then<CreditsScreen>(Escape));
 		Assert.Equal("Menu Principal", Then<ExtraScreen>(Escape));
 		Assert.Equal("Menu Principal", Then<QuitConfirmation>(Escape));
+		Host.AddScene(9, "Menu Exit", () => Add<QuitConfirmation>());
+		Assert.Equal("Menu Exit", Then<MainMenu>(() => { Escape(); Host.Frame(count: 3); }));
 	}
 
 	[Fact]

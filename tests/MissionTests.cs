@@ -171,7 +171,10 @@ public class MissionTests : Play
 		Host.Frame();
 		Assert.Null(Drew("Game Over!"));
 		((DamageReceiver_Allied_SP)rigs[1].GetComponent(typeof(DamageReceiver_Allied_SP))).ApplyDamage(100);
-		Host.Frame(0.02f, 399);
+		Host.Frame();
+		mgr.ObejctiveFlags = 0; // the last flagged enemy falls during the Game Over pause
+		Host.Frame(0.02f, 398);
+		Assert.Equal(0, Shown("Congratulation"));
 		Assert.NotNull(Drew("Game Over!"));
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.Equal(0, Application.loadedLevel);
