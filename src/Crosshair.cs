@@ -40,10 +40,10 @@ public class Crosshair : MonoBehaviour
 		}
 		if ((UnityEngine.Object)target != (UnityEngine.Object)null && CanSeeTarget(target.transform))
 		{
-			// The size shrinks as the target's distance grows. At 1000 units the scale is 0.0001 *
-			// 1000 = 0.1.
+			// The size shrinks as the target's distance grows, to nothing at 2000 units and beyond.
+			// At 1000 units the scale is 0.0001 * 1000 = 0.1.
 			distance = (target.transform.position - ((Component)this).transform.position).magnitude;
-			float num = 0.0001f * (2000 - distance);
+			float num = 0.0001f * Mathf.Max(0, 2000 - distance);
 			((Component)crosshair).transform.localScale = new Vector3(num, num, 0);
 			((Component)crosshair).transform.position = Camera.main.WorldToViewportPoint(target.transform.position);
 		}

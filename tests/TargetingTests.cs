@@ -243,7 +243,7 @@ public class TargetingTests : Play, IDisposable
 		Transform player = Player();
 		var c = player.gameObject.AddComponent<Crosshair>();
 		c.crosshair = Add<GUITexture>("Crosshair");
-		Target("Enemy", 200, 0, 1000);
+		Transform first = Target("Enemy", 200, 0, 1000);
 		Transform last = Target("Enemy", 0, 0, 1500);
 		Host.Frame();
 		Near(new Vector3(0.5f, 0.5f, 1500), c.crosshair.transform.position);
@@ -260,6 +260,9 @@ public class TargetingTests : Play, IDisposable
 		Host.Frame();
 		Assert.Same(last.gameObject, c.GetTarget());
 		Near(new Vector3(0.05f, 0.05f, 0), c.crosshair.transform.localScale, 1e-4f);
+		first.position = last.position = new Vector3(0, 0, 2500); // the kept target flies out of reach
+		Host.Frame();
+		Near(Vector3.zero, c.crosshair.transform.localScale, 1e-4f);
 	}
 
 	[Fact]
