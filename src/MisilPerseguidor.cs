@@ -21,9 +21,10 @@ public class MisilPerseguidor : MonoBehaviour
 	{
 		// Looks up the Player again every frame, which also restores a target that FixedUpdate
 		// cleared.
-		if ((bool)GameObject.FindWithTag("Player"))
+		GameObject player = GameObject.FindWithTag("Player");
+		if ((bool)player)
 		{
-			target = GameObject.FindWithTag("Player").transform;
+			target = player.transform;
 		}
 	}
 

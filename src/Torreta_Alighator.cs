@@ -41,8 +41,12 @@ public class Torreta_Alighator : MonoBehaviour
 		bool Shooting_Allied = false;
 		// The search runs again only when both targets are gone. Until then, the Allied target
 		// chosen earlier is kept even if another one comes closer.
-		if(target == null && target_Allied == null && FindClosestEnemy_Allied())
-			target_Allied = FindClosestEnemy_Allied().transform;
+		if(target == null && target_Allied == null)
+		{
+			GameObject closest = FindClosestEnemy_Allied();
+			if(closest)
+				target_Allied = closest.transform;
+		}
 		if(ObjetivoEnRango(target_Allied))
 		{
 			Shooting_Allied = true;
