@@ -17,8 +17,8 @@ public class PlaneControls : MonoBehaviour {
     public GameObject FlapRight;
     public GameObject FlapLeft;
     /// <summary>
-    /// Caps every counter. The return coroutines make at most ten 2-degree steps per direction, so
-    /// they undo at most 20 degrees; this matches the default.
+    /// Caps every counter. The return coroutines make ten 2-degree steps per direction, which undo
+    /// the default 20 degrees; what is left past 20 starts the return again at the end.
     /// </summary>
     public int GradosMax = 20;
     /// <summary>
@@ -149,8 +149,8 @@ public class PlaneControls : MonoBehaviour {
     /// </summary>
     IEnumerator DoKeyDown()
     {
-        // The block is repeated ten times instead of looped, which gives a fixed ceiling of ten
-        // steps per counter.
+        // The block is repeated ten times instead of looped, which gives ten steps per counter
+        // in one run; a counter still above zero at the end starts another run.
         if (arribaElev>0)
         {
             yield return null;
@@ -278,6 +278,8 @@ public class PlaneControls : MonoBehaviour {
             abajoElev = abajoElev - 2;
         }
 
+        if (abajoElev > 0 && !Input.GetKey("down"))
+            StartCoroutine(DoKeyDown());
     }
     /// <summary>
     /// Same as DoKeyDown with the order swapped: downward deflection is cleared before upward. Each
@@ -408,6 +410,8 @@ public class PlaneControls : MonoBehaviour {
             PivotElevadores.transform.Rotate(0, 2, 0);
             arribaElev = arribaElev - 2;
         }
+        if (arribaElev > 0 && !Input.GetKey("up"))
+            StartCoroutine(DoKeyUp());
     }
     /// <summary>
     /// Recentres the ailerons after the right key is released. Left-roll deflection is cleared
@@ -560,10 +564,12 @@ public class PlaneControls : MonoBehaviour {
             FlapLeft.transform.Rotate(0, 2, 0);
             derechaAler = derechaAler - 2;
         }
+        if (derechaAler > 0 && !Input.GetKey("right"))
+            StartCoroutine(DoKeyRight());
     }
     /// <summary>
     /// Mirror of DoKeyRight. Right-roll deflection is cleared first, then left-roll, at two degrees
-    /// per frame for at most ten frames each.
+    /// per frame for at most ten frames each in one run.
     /// </summary>
     IEnumerator DoKeyLeft()
     {
@@ -708,6 +714,8 @@ public class PlaneControls : MonoBehaviour {
             FlapLeft.transform.Rotate(0, -2, 0);
             izquierdaAler = izquierdaAler - 2;
         }
+        if (izquierdaAler > 0 && !Input.GetKey("left"))
+            StartCoroutine(DoKeyLeft());
     }
     /// <summary>
     /// Recentres the rudder after q is released. The e-side counter is cleared first, then the
@@ -840,10 +848,12 @@ public class PlaneControls : MonoBehaviour {
             izquierda = izquierda-2;
         }
 
+        if (izquierda > 0 && !Input.GetKey("q"))
+            StartCoroutine(DoKeyQ());
     }
     /// <summary>
     /// Mirror of DoKeyQ. The q-side counter is cleared first, then the e-side one, with the same
-    /// per-frame pacing and ten-step ceiling.
+    /// per-frame pacing and ten steps per run.
     /// </summary>
     IEnumerator DoKeyE()
     {
@@ -969,5 +979,7 @@ public class PlaneControls : MonoBehaviour {
             derecha = derecha-2;
         }
 
+        if (derecha > 0 && !Input.GetKey("e"))
+            StartCoroutine(DoKeyE());
     }
 }

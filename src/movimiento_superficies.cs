@@ -92,9 +92,10 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator DoKeyDown()
 	{
-		// Ten passes of at most 2 degrees return at most 20 degrees, the default GradosMax. A pass
-		// with a zero counter does not wait, so an empty counter costs no time.
-		for (int i = 0; i < 10; i++)
+		// One pass of at most 2 degrees for every 2 degrees of GradosMax (ten for the default 20)
+		// returns the whole limit. A pass with a zero counter does not wait, so an empty counter
+		// costs no time.
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (arribaElev > 0)
 			{
@@ -106,7 +107,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				arribaElev = checked(arribaElev - paso);
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (abajoElev > 0)
 			{
@@ -120,7 +121,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator DoKeyUp()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (abajoElev > 0)
 			{
@@ -130,7 +131,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				abajoElev = checked(abajoElev - paso);
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (arribaElev > 0)
 			{
@@ -144,7 +145,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator DoKeyRight()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (izquierdaAler > 0)
 			{
@@ -155,7 +156,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				izquierdaAler = checked(izquierdaAler - paso);
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (derechaAler > 0)
 			{
@@ -170,7 +171,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator DoKeyLeft()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (derechaAler > 0)
 			{
@@ -181,7 +182,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				derechaAler = checked(derechaAler - paso);
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (izquierdaAler > 0)
 			{
@@ -196,7 +197,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator DoKeyQ()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (derecha > 0)
 			{
@@ -206,7 +207,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				derecha = checked(derecha - paso);
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (izquierda > 0)
 			{
@@ -220,7 +221,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator DoKeyE()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (izquierda > 0)
 			{
@@ -230,7 +231,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				izquierda = checked(izquierda - paso);
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (derecha > 0)
 			{

@@ -108,8 +108,9 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 
 	public virtual IEnumerator DoKeyDown()
 	{
-		// Ten passes of at most 2 degrees return up to 20 degrees, the default GradosMax.
-		for (int i = 0; i < 10; i++)
+		// One pass of at most 2 degrees for every 2 degrees of GradosMax (ten for the default 20)
+		// returns the whole limit.
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			// An empty counter skips the yield, so a loop with nothing to return costs no frames.
 			if (arribaElev > 0)
@@ -124,7 +125,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 		}
 		// Each return coroutine resets both directions of its surface, because a counter can stay
 		// above zero from an earlier release.
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (abajoElev > 0)
 			{
@@ -138,7 +139,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 
 	public virtual IEnumerator DoKeyUp()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (abajoElev > 0)
 			{
@@ -148,7 +149,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 				abajoElev -= paso;
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (arribaElev > 0)
 			{
@@ -162,7 +163,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 
 	public virtual IEnumerator DoKeyRight()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (izquierdaAler > 0)
 			{
@@ -173,7 +174,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 				izquierdaAler -= paso;
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (derechaAler > 0)
 			{
@@ -188,7 +189,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 
 	public virtual IEnumerator DoKeyLeft()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (derechaAler > 0)
 			{
@@ -199,7 +200,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 				derechaAler -= paso;
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (izquierdaAler > 0)
 			{
@@ -218,7 +219,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator DoKeyQ()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (derecha > 0)
 			{
@@ -229,7 +230,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 				derecha -= paso;
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (izquierda > 0)
 			{
@@ -244,7 +245,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 
 	public virtual IEnumerator DoKeyE()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (izquierda > 0)
 			{
@@ -255,7 +256,7 @@ public class movimiento_superficies2timonesV1 : MonoBehaviour
 				izquierda -= paso;
 			}
 		}
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i * 2 < GradosMax; i++)
 		{
 			if (derecha > 0)
 			{

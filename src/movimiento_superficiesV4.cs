@@ -150,7 +150,8 @@ public class movimiento_superficiesV4 : MonoBehaviour
 	/// <summary>
 	/// Runs when the down key is released. It first unwinds any up deflection and then any down
 	/// deflection, turning 2 degrees per frame. Ten steps per side cover the default limit: from
-	/// 20, ten steps of 2 bring the counter to 0.
+	/// 20, ten steps of 2 bring the counter to 0. Down deflection still left after that, from a
+	/// GradosMax above 20, starts the return again unless down is held once more.
 	/// </summary>
 	public virtual System.Collections.IEnumerator DoKeyDown()
 	{
@@ -216,7 +217,7 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			Elevadores.transform.Rotate(0, 2, 0);
 			arribaElev = checked(arribaElev - 2);
 		}
-		// This side runs only after the opposite side is fully done, so the two sides of the
+		// This side runs only after the opposite side's steps, so the two sides of the
 		// surface never unwind in the same frame.
 		if (abajoElev > 0)
 		{
@@ -278,11 +279,13 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			Elevadores.transform.Rotate(0, -2, 0);
 			abajoElev = checked(abajoElev - 2);
 		}
+		if (abajoElev > 0 && !Input.GetKey("down"))
+			StartCoroutine_Auto(DoKeyDown());
 	}
 
 	/// <summary>
 	/// The mirror of DoKeyDown for the up key. Down deflection is undone first, then up deflection,
-	/// 2 degrees per frame for at most ten steps per side.
+	/// 2 degrees per frame for at most ten steps per side in one run.
 	/// </summary>
 	public virtual System.Collections.IEnumerator DoKeyUp()
 	{
@@ -406,11 +409,13 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			Elevadores.transform.Rotate(0, 2, 0);
 			arribaElev = checked(arribaElev - 2);
 		}
+		if (arribaElev > 0 && !Input.GetKey("up"))
+			StartCoroutine_Auto(DoKeyUp());
 	}
 
 	/// <summary>
 	/// Runs when the right key is released. It unwinds the left aileron deflection, then the right,
-	/// for at most ten 2-degree steps per side, with both flaps turned in opposite directions.
+	/// for at most ten 2-degree steps per side in one run, with both flaps turned in opposite directions.
 	/// </summary>
 	public virtual System.Collections.IEnumerator DoKeyRight()
 	{
@@ -484,8 +489,8 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			FlapLeft.transform.Rotate(0, -2, 0);
 			izquierdaAler = checked(izquierdaAler - 2);
 		}
-		// Ten steps of 2 cover a counter of 20. With a higher GradosMax, any deflection past 20
-		// degrees would stay after this coroutine ends.
+		// Ten steps of 2 cover a counter of 20. With a higher GradosMax, the rest is returned by
+		// the new run started at the end.
 		if (derechaAler > 0)
 		{
 			yield return null;
@@ -556,11 +561,13 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			FlapLeft.transform.Rotate(0, 2, 0);
 			derechaAler = checked(derechaAler - 2);
 		}
+		if (derechaAler > 0 && !Input.GetKey("right"))
+			StartCoroutine_Auto(DoKeyRight());
 	}
 
 	/// <summary>
 	/// Runs when the left key is released. Right deflection is undone first, then left, for at
-	/// most ten 2-degree steps per side.
+	/// most ten 2-degree steps per side in one run.
 	/// </summary>
 	public virtual System.Collections.IEnumerator DoKeyLeft()
 	{
@@ -704,11 +711,13 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			FlapLeft.transform.Rotate(0, -2, 0);
 			izquierdaAler = checked(izquierdaAler - 2);
 		}
+		if (izquierdaAler > 0 && !Input.GetKey("left"))
+			StartCoroutine_Auto(DoKeyLeft());
 	}
 
 	/// <summary>
 	/// Runs when the q key is released. It unwinds the rudder's derecha side first, then izquierda,
-	/// 2 degrees per frame for at most ten steps each.
+	/// 2 degrees per frame for at most ten steps each in one run.
 	/// </summary>
 	public virtual System.Collections.IEnumerator DoKeyQ()
 	{
@@ -832,6 +841,8 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			Timon.transform.Rotate(0, -2, 0);
 			izquierda = checked(izquierda - 2);
 		}
+		if (izquierda > 0 && !Input.GetKey("q"))
+			StartCoroutine_Auto(DoKeyQ());
 	}
 
 	/// <summary>
@@ -960,6 +971,8 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			Timon.transform.Rotate(0, 2, 0);
 			derecha = checked(derecha - 2);
 		}
+		if (derecha > 0 && !Input.GetKey("e"))
+			StartCoroutine_Auto(DoKeyE());
 	}
 
 	public virtual void Main()
