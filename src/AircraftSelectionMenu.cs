@@ -22,6 +22,7 @@ public class AircraftSelectionMenu : MonoBehaviour {
 	 
 	public 			float smoothTime = 0.3f;
 	private			float xVelocity;
+	private			int easedFrame = -1;
 	 
 	public 			float spacing = 0.1551f;
 	public 			float targetXPos = 0.575f;
@@ -39,8 +40,10 @@ public class AircraftSelectionMenu : MonoBehaviour {
 		
 		GUI.Box(new Rect(0,0, Screen.width, Screen.height), "", "SelectAircraftBackGround");
 		
-		// xVelocity persists between frames so the slide eases smoothly.
-		float jetPos = Mathf.SmoothDamp (jetXpos, targetXPos, ref xVelocity, smoothTime);
+		// xVelocity persists between frames so the slide eases smoothly. OnGUI runs for every GUI
+		// event, so it steps once a frame.
+		float jetPos = Time.frameCount == easedFrame ? jetXpos : Mathf.SmoothDamp (jetXpos, targetXPos, ref xVelocity, smoothTime);
+		easedFrame = Time.frameCount;
 
 		GUI.DrawTexture(new Rect (widthSize * jetPos,heightSize * jetYpos, 500,200), JetsTexture);
 		// JetsInfoTextures needs aircraftNum + 1 entries, since currentAircraft ranges 0 through

@@ -19,6 +19,7 @@ public class MissionSelection : MonoBehaviour {
 	
 	public 			float smoothTime = 0.3f;
 	private			float xVelocity;
+	private			int easedFrame = -1;
 	 
 	public 			float spacing = 0.1551f;	
 	public 			float targetXPos = 0.575f;
@@ -37,8 +38,9 @@ public class MissionSelection : MonoBehaviour {
 		GUI.Box(new Rect(0,0, Screen.width, Screen.height), "", "SelectMissionBackground_1");
 		GUI.Box(new Rect(0,0, Screen.width, Screen.height), "", "SelectMissionBackGround");
 		// SmoothDamp carries xVelocity between frames, easing the strip toward targetXPos in
-		// roughly smoothTime seconds.
-		float missionPos = Mathf.SmoothDamp (MissionXpos, targetXPos, ref xVelocity, smoothTime);
+		// roughly smoothTime seconds. OnGUI runs for every GUI event, so it steps once a frame.
+		float missionPos = Time.frameCount == easedFrame ? MissionXpos : Mathf.SmoothDamp (MissionXpos, targetXPos, ref xVelocity, smoothTime);
+		easedFrame = Time.frameCount;
 
 		GUI.DrawTexture(new Rect (widthSize * missionPos,heightSize * MissionYpos, 500,200), MissionsTexture);
 		// MissionInfoTextures needs an entry for every currentMission value, 0 through MissionNum.
