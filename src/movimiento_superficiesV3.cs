@@ -17,7 +17,7 @@ public class movimiento_superficiesV3 : MonoBehaviour
 
 	/// <summary>
 	/// The limit per direction in degrees, shared by all three surfaces. The return coroutines undo
-	/// at most 20 per direction.
+	/// 20 per direction in one run, and run again for what is left past that.
 	/// </summary>
 	public int GradosMax;
 	/// <summary>
@@ -158,14 +158,15 @@ public class movimiento_superficiesV3 : MonoBehaviour
 	/// <summary>
 	/// Returns the elevators toward neutral after the down arrow is released. It takes up to ten
 	/// steps of 2 degrees for abajoElev, then up to ten for arribaElev, waiting 0.05 s before every
-	/// step. From a full 20 that is 10 steps, about 0.5 s.
+	/// step. From a full 20 that is 10 steps, about 0.5 s. Down deflection still left then starts it
+	/// again, unless down is held once more.
 	/// </summary>
 	public virtual IEnumerator DoKeyDown ()
 	{
 
 		// Each block re-checks the counter, so rotation stops once the count is no longer above
-		// zero. The ten blocks per direction cover at most 20 counts, matching the default
-		// GradosMax.
+		// zero. The ten blocks per direction cover 20 counts, the default GradosMax; the
+		// run started at the end returns the rest of a higher one.
 		if (abajoElev > 0)
 		{ 
 			// The wait comes before each rotation, so the first return step lands 0.05 s after
@@ -313,6 +314,8 @@ public class movimiento_superficiesV3 : MonoBehaviour
 			arribaElev = arribaElev -2;
 		}
 
+		if (abajoElev > 0 && !Input.GetKey("down"))
+			StartCoroutine(DoKeyDown());
 	}
 
 	/// <summary>
@@ -460,11 +463,13 @@ public class movimiento_superficiesV3 : MonoBehaviour
 			arribaElev = arribaElev -2;
 		}
 
+		if (arribaElev > 0 && !Input.GetKey("up"))
+			StartCoroutine(DoKeyUp());
 	}
 
 	/// <summary>
 	/// Returns the ailerons after the right arrow is released. It clears izquierdaAler first, then
-	/// derechaAler, ten blocks each, turning both flaps 2 degrees per step in opposite senses.
+	/// derechaAler, ten blocks each in one run, turning both flaps 2 degrees per step in opposite senses.
 	/// DoKeyLeft has the same body, so either release clears both sides.
 	/// </summary>
 	public virtual IEnumerator DoKeyRight ()
@@ -634,6 +639,8 @@ public class movimiento_superficiesV3 : MonoBehaviour
 			derechaAler = derechaAler -2;
 		}
 
+		if (derechaAler > 0 && !Input.GetKey("right"))
+			StartCoroutine(DoKeyRight());
 	}
 
 	public virtual IEnumerator DoKeyLeft ()
@@ -799,6 +806,8 @@ public class movimiento_superficiesV3 : MonoBehaviour
 			derechaAler = derechaAler -2;
 		}
 
+		if (izquierdaAler > 0 && !Input.GetKey("left"))
+			StartCoroutine(DoKeyLeft());
 	}
 
 	/// <summary>
@@ -953,6 +962,8 @@ public class movimiento_superficiesV3 : MonoBehaviour
 			izquierda = izquierda -2;
 		}
 
+		if (izquierda > 0 && !Input.GetKey("q"))
+			StartCoroutine(DoKeyQ());
 	}
 
 	public virtual IEnumerator DoKeyE ()
@@ -1099,6 +1110,8 @@ public class movimiento_superficiesV3 : MonoBehaviour
 			izquierda = izquierda -2;
 		}
 
+		if (derecha > 0 && !Input.GetKey("e"))
+			StartCoroutine(DoKeyE());
 	}
 
 	public virtual void  Main ()
