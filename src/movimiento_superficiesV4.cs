@@ -52,7 +52,7 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			Timon.transform.Rotate(0, 1, 0);
 			// This counter must rise with every one-degree Rotate so that the release coroutines
 			// undo exactly what was applied.
-			izquierda = checked(izquierda + 1);
+			izquierda = izquierda + 1;
 		}
 		// The coroutine starts only on the frame the key comes up. Holding the key again while it
 		// runs lets both change the same counter.
@@ -63,7 +63,7 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		if (Input.GetKey("e") && (!Input.GetKey("q")) && derecha < GradosMax)
 		{
 			Timon.transform.Rotate(0, -1, 0);
-			derecha = checked(derecha + 1);
+			derecha = derecha + 1;
 		}
 		if (Input.GetKeyUp("e"))
 		{
@@ -75,7 +75,7 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		{
 			FlapRight.transform.Rotate(0, 1, 0);
 			FlapLeft.transform.Rotate(0, -1, 0);
-			derechaAler = checked(derechaAler + 1);
+			derechaAler = derechaAler + 1;
 		}
 		if (Input.GetKeyUp("right"))
 		{
@@ -85,7 +85,7 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		{
 			FlapRight.transform.Rotate(0, -1, 0);
 			FlapLeft.transform.Rotate(0, 1, 0);
-			izquierdaAler = checked(izquierdaAler + 1);
+			izquierdaAler = izquierdaAler + 1;
 		}
 		if (Input.GetKeyUp("left"))
 		{
@@ -96,7 +96,7 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			// Up turns the elevator by -1 around Y and down turns it by +1, so each release step
 			// uses the opposite sign of the key it undoes.
 			Elevadores.transform.Rotate(0, -1, 0);
-			arribaElev = checked(arribaElev + 1);
+			arribaElev = arribaElev + 1;
 		}
 		if (Input.GetKeyUp("up"))
 		{
@@ -105,7 +105,7 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		if (Input.GetKey("down") && (!Input.GetKey("up")) && abajoElev < GradosMax)
 		{
 			Elevadores.transform.Rotate(0, 1, 0);
-			abajoElev = checked(abajoElev + 1);
+			abajoElev = abajoElev + 1;
 		}
 		if (Input.GetKeyUp("down"))
 		{
@@ -161,61 +161,61 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			// With nothing to undo, no yield is reached and the coroutine ends at once.
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		// This side runs only after the opposite side's steps, so the two sides of the
 		// surface never unwind in the same frame.
@@ -223,61 +223,61 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0 && !Input.GetKey("down"))
 			StartCoroutine_Auto(DoKeyDown());
@@ -293,121 +293,121 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (abajoElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, -2, 0);
-			abajoElev = checked(abajoElev - 2);
+			abajoElev = abajoElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0)
 		{
 			yield return null;
 			Elevadores.transform.Rotate(0, 2, 0);
-			arribaElev = checked(arribaElev - 2);
+			arribaElev = arribaElev - 2;
 		}
 		if (arribaElev > 0 && !Input.GetKey("up"))
 			StartCoroutine_Auto(DoKeyUp());
@@ -424,70 +424,70 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		// Ten steps of 2 cover a counter of 20. With a higher GradosMax, the rest is returned by
 		// the new run started at the end.
@@ -496,70 +496,70 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0 && !Input.GetKey("right"))
 			StartCoroutine_Auto(DoKeyRight());
@@ -576,140 +576,140 @@ public class movimiento_superficiesV4 : MonoBehaviour
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (derechaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, -2, 0);
 			FlapLeft.transform.Rotate(0, 2, 0);
-			derechaAler = checked(derechaAler - 2);
+			derechaAler = derechaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0)
 		{
 			yield return null;
 			FlapRight.transform.Rotate(0, 2, 0);
 			FlapLeft.transform.Rotate(0, -2, 0);
-			izquierdaAler = checked(izquierdaAler - 2);
+			izquierdaAler = izquierdaAler - 2;
 		}
 		if (izquierdaAler > 0 && !Input.GetKey("left"))
 			StartCoroutine_Auto(DoKeyLeft());
@@ -725,121 +725,121 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0 && !Input.GetKey("q"))
 			StartCoroutine_Auto(DoKeyQ());
@@ -855,121 +855,121 @@ public class movimiento_superficiesV4 : MonoBehaviour
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (izquierda > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, -2, 0);
-			izquierda = checked(izquierda - 2);
+			izquierda = izquierda - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0)
 		{
 			yield return null;
 			Timon.transform.Rotate(0, 2, 0);
-			derecha = checked(derecha - 2);
+			derecha = derecha - 2;
 		}
 		if (derecha > 0 && !Input.GetKey("e"))
 			StartCoroutine_Auto(DoKeyE());
