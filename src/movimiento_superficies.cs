@@ -26,59 +26,59 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 	{
 		// One degree is added per frame while the key is held, so deflection speed depends on
 		// frame rate. Holding both opposing keys moves neither way.
-		if (UnityEngine.Input.GetKey("q") && !UnityEngine.Input.GetKey("e") && checked(izquierda < GradosMax))
+		if (UnityEngine.Input.GetKey("q") && !UnityEngine.Input.GetKey("e") && izquierda < GradosMax)
 		{
 			Timon.transform.Rotate(0, 1, 0);
-			izquierda = checked(izquierda + 1);
+			izquierda = izquierda + 1;
 		}
 		if (UnityEngine.Input.GetKeyUp("q"))
 		{
 			StartCoroutine(DoKeyQ());
 		}
-		if (UnityEngine.Input.GetKey("e") && !UnityEngine.Input.GetKey("q") && checked(derecha < GradosMax))
+		if (UnityEngine.Input.GetKey("e") && !UnityEngine.Input.GetKey("q") && derecha < GradosMax)
 		{
 			Timon.transform.Rotate(0, -1, 0);
-			derecha = checked(derecha + 1);
+			derecha = derecha + 1;
 		}
 		if (UnityEngine.Input.GetKeyUp("e"))
 		{
 			StartCoroutine(DoKeyE());
 		}
 		// The ailerons turn opposite ways: the right flap by +1 and the left by -1 about Y.
-		if (UnityEngine.Input.GetKey("right") && !UnityEngine.Input.GetKey("left") && checked(derechaAler < GradosMax))
+		if (UnityEngine.Input.GetKey("right") && !UnityEngine.Input.GetKey("left") && derechaAler < GradosMax)
 		{
 			FlapRight.transform.Rotate(0, 1, 0);
 			FlapLeft.transform.Rotate(0, -1, 0);
-			derechaAler = checked(derechaAler + 1);
+			derechaAler = derechaAler + 1;
 		}
 		if (UnityEngine.Input.GetKeyUp("right"))
 		{
 			StartCoroutine(DoKeyRight());
 		}
-		if (UnityEngine.Input.GetKey("left") && !UnityEngine.Input.GetKey("right") && checked(izquierdaAler < GradosMax))
+		if (UnityEngine.Input.GetKey("left") && !UnityEngine.Input.GetKey("right") && izquierdaAler < GradosMax)
 		{
 			FlapRight.transform.Rotate(0, -1, 0);
 			FlapLeft.transform.Rotate(0, 1, 0);
-			izquierdaAler = checked(izquierdaAler + 1);
+			izquierdaAler = izquierdaAler + 1;
 		}
 		if (UnityEngine.Input.GetKeyUp("left"))
 		{
 			StartCoroutine(DoKeyLeft());
 		}
 		// Up tilts the elevators by -1, so easing arribaElev back rotates by +paso.
-		if (UnityEngine.Input.GetKey("up") && !UnityEngine.Input.GetKey("down") && checked(arribaElev < GradosMax))
+		if (UnityEngine.Input.GetKey("up") && !UnityEngine.Input.GetKey("down") && arribaElev < GradosMax)
 		{
 			Elevadores.transform.Rotate(0, -1, 0);
-			arribaElev = checked(arribaElev + 1);
+			arribaElev = arribaElev + 1;
 		}
 		if (UnityEngine.Input.GetKeyUp("up"))
 		{
 			StartCoroutine(DoKeyUp());
 		}
-		if (UnityEngine.Input.GetKey("down") && !UnityEngine.Input.GetKey("up") && checked(abajoElev < GradosMax))
+		if (UnityEngine.Input.GetKey("down") && !UnityEngine.Input.GetKey("up") && abajoElev < GradosMax)
 		{
 			Elevadores.transform.Rotate(0, 1, 0);
-			abajoElev = checked(abajoElev + 1);
+			abajoElev = abajoElev + 1;
 		}
 		if (UnityEngine.Input.GetKeyUp("down"))
 		{
@@ -104,7 +104,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				// 2, 1 in 0.15 s, and 20 takes ten steps in 0.5 s.
 				int paso = UnityEngine.Mathf.Clamp(arribaElev, 0, 2);
 				Elevadores.transform.Rotate(0, paso, 0);
-				arribaElev = checked(arribaElev - paso);
+				arribaElev = arribaElev - paso;
 			}
 		}
 		for (int i = 0; i * 2 < GradosMax; i++)
@@ -114,7 +114,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				yield return new UnityEngine.WaitForSeconds(0.05f);
 				int paso = UnityEngine.Mathf.Clamp(abajoElev, 0, 2);
 				Elevadores.transform.Rotate(0, -paso, 0);
-				abajoElev = checked(abajoElev - paso);
+				abajoElev = abajoElev - paso;
 			}
 		}
 	}
@@ -128,7 +128,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				yield return new UnityEngine.WaitForSeconds(0.05f);
 				int paso = UnityEngine.Mathf.Clamp(abajoElev, 0, 2);
 				Elevadores.transform.Rotate(0, -paso, 0);
-				abajoElev = checked(abajoElev - paso);
+				abajoElev = abajoElev - paso;
 			}
 		}
 		for (int i = 0; i * 2 < GradosMax; i++)
@@ -138,7 +138,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				yield return new UnityEngine.WaitForSeconds(0.05f);
 				int paso = UnityEngine.Mathf.Clamp(arribaElev, 0, 2);
 				Elevadores.transform.Rotate(0, paso, 0);
-				arribaElev = checked(arribaElev - paso);
+				arribaElev = arribaElev - paso;
 			}
 		}
 	}
@@ -153,7 +153,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				int paso = UnityEngine.Mathf.Clamp(izquierdaAler, 0, 2);
 				FlapRight.transform.Rotate(0, paso, 0);
 				FlapLeft.transform.Rotate(0, -paso, 0);
-				izquierdaAler = checked(izquierdaAler - paso);
+				izquierdaAler = izquierdaAler - paso;
 			}
 		}
 		for (int i = 0; i * 2 < GradosMax; i++)
@@ -164,7 +164,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				int paso = UnityEngine.Mathf.Clamp(derechaAler, 0, 2);
 				FlapRight.transform.Rotate(0, -paso, 0);
 				FlapLeft.transform.Rotate(0, paso, 0);
-				derechaAler = checked(derechaAler - paso);
+				derechaAler = derechaAler - paso;
 			}
 		}
 	}
@@ -179,7 +179,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				int paso = UnityEngine.Mathf.Clamp(derechaAler, 0, 2);
 				FlapRight.transform.Rotate(0, -paso, 0);
 				FlapLeft.transform.Rotate(0, paso, 0);
-				derechaAler = checked(derechaAler - paso);
+				derechaAler = derechaAler - paso;
 			}
 		}
 		for (int i = 0; i * 2 < GradosMax; i++)
@@ -190,7 +190,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				int paso = UnityEngine.Mathf.Clamp(izquierdaAler, 0, 2);
 				FlapRight.transform.Rotate(0, paso, 0);
 				FlapLeft.transform.Rotate(0, -paso, 0);
-				izquierdaAler = checked(izquierdaAler - paso);
+				izquierdaAler = izquierdaAler - paso;
 			}
 		}
 	}
@@ -204,7 +204,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				yield return new UnityEngine.WaitForSeconds(0.05f);
 				int paso = UnityEngine.Mathf.Clamp(derecha, 0, 2);
 				Timon.transform.Rotate(0, paso, 0);
-				derecha = checked(derecha - paso);
+				derecha = derecha - paso;
 			}
 		}
 		for (int i = 0; i * 2 < GradosMax; i++)
@@ -214,7 +214,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				yield return new UnityEngine.WaitForSeconds(0.05f);
 				int paso = UnityEngine.Mathf.Clamp(izquierda, 0, 2);
 				Timon.transform.Rotate(0, -paso, 0);
-				izquierda = checked(izquierda - paso);
+				izquierda = izquierda - paso;
 			}
 		}
 	}
@@ -228,7 +228,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				yield return new UnityEngine.WaitForSeconds(0.05f);
 				int paso = UnityEngine.Mathf.Clamp(izquierda, 0, 2);
 				Timon.transform.Rotate(0, -paso, 0);
-				izquierda = checked(izquierda - paso);
+				izquierda = izquierda - paso;
 			}
 		}
 		for (int i = 0; i * 2 < GradosMax; i++)
@@ -238,7 +238,7 @@ public class movimiento_superficies : UnityEngine.MonoBehaviour
 				yield return new UnityEngine.WaitForSeconds(0.05f);
 				int paso = UnityEngine.Mathf.Clamp(derecha, 0, 2);
 				Timon.transform.Rotate(0, paso, 0);
-				derecha = checked(derecha - paso);
+				derecha = derecha - paso;
 			}
 		}
 	}
