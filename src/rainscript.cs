@@ -19,19 +19,19 @@ public class rainscript : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		Particle[] array = particleEmitter.particles;
-		int[] array2 = new int[array.Length];
-		int num = 0;
+		Particle[] particles = particleEmitter.particles;
+		int[] keptIndexes = new int[particles.Length];
+		int keptCount = 0;
 		int i;
-		// Only the first particleCount entries are read. array2 is sized to the full array, so it
+		// Only the first particleCount entries are read. keptIndexes is sized to the full array, so it
 		// can hold every index.
-		for (i = 0; i < particleEmitter.particleCount; i = checked(i + 1))
+		for (i = 0; i < particleEmitter.particleCount; i++)
 		{
-			Particle particle = array[i];
+			Particle particle = particles[i];
 			if (!(particle.energy <= burstEnergy))
 			{
 				particle.color = Color.yellow;
-				array[i] = particle;
+				particles[i] = particle;
 				if (explosionObject)
 				{
 					UnityEngine.Object.Instantiate(explosionObject, particle.position, Quaternion.identity);
@@ -40,19 +40,17 @@ public class rainscript : MonoBehaviour
 			else
 			{
 				// Indexes of the particles that are kept are gathered first, so the new array can
-				// be sized to exactly num.
-				int num3 = num;
-				num = checked(num3 + 1);
-				array2[num3] = i;
+				// be sized to exactly keptCount.
+				keptIndexes[keptCount++] = i;
 			}
 		}
-		Particle[] array5 = new Particle[num];
-		for (int j = 0; j < num; j = checked(j + 1))
+		Particle[] keptParticles = new Particle[keptCount];
+		for (int j = 0; j < keptCount; j++)
 		{
-			array5[j] = array[array2[j]];
+			keptParticles[j] = particles[keptIndexes[j]];
 		}
 		// The emitter receives only the kept particles. An empty array clears it.
-		particleEmitter.particles = array5;
+		particleEmitter.particles = keptParticles;
 	}
 
 	public virtual void Main()
