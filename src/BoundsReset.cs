@@ -5,9 +5,9 @@ using UnityEngine;
 		// Only the positive z and x edges wrap; each jumps to the opposite edge at -22000.
 		if(transform.position.z >= 22000){
 
-			int ab=-22000;
+			int oppositeEdge=-22000;
 			Vector3 vec3 = transform.position;
-			vec3.z = ab;
+			vec3.z = oppositeEdge;
 			transform.position = vec3;
 			print (transform.position.z+"YOU ARE DEAD");
 
@@ -15,9 +15,9 @@ using UnityEngine;
 		
 		if(transform.position.x >= 22000){
 
-			int abz=-22000;
+			int oppositeEdge=-22000;
 			Vector3 vec3 = transform.position;
-			vec3.x = abz;
+			vec3.x = oppositeEdge;
 			transform.position = vec3;
 			print (transform.position.x+"YOU ARE DEAD");
 

@@ -21,7 +21,7 @@ public class MoveArrow : UnityEngine.MonoBehaviour
             targetB = transform.position + new UnityEngine.Vector3(0, -0.02f, 0);
         }
         // Gives lerp in 0..1 with a period of 1/speed seconds, so 10 seconds at 0.1.
-        var lerp = (float)UnityEngine.Mathf.Cos(UnityEngine.Time.time * speed * 2 * UnityEngine.Mathf.PI) * 0.5f + 0.5f;
+        var lerp = UnityEngine.Mathf.Cos(UnityEngine.Time.time * speed * 2 * UnityEngine.Mathf.PI) * 0.5f + 0.5f;
         transform.position = targetA * lerp + targetB * (1 - lerp);
     }
 

@@ -17,7 +17,7 @@ public class spherespeed : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		// Scaling by Time.deltaTime keeps the speed per second apart from the physics step rate.
-		transform.Translate(Vector3.forward * Time.deltaTime * (float)jp);
+		transform.Translate(Vector3.forward * Time.deltaTime * jp);
 	}
 
 	public virtual void Main()
