@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Gives each enemy a reticle, picks one as the target, cycles targets with tab or d, and locks a
@@ -23,30 +22,25 @@ public class ReticleManager : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		// Only enemies present at enable get a reticle. Enemies added later need addReticle.
-		for (int i = 0; i < Extensions.get_length(array); i = checked(i + 1))
+		for (int i = 0; i < enemies.Length; i++)
 		{
-			GameObject gameObject = null;
-			gameObject = (GameObject)Instantiate(ReticlePref, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			GameObject gameObject = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
 			gameObject.transform.parent = ReticlesParent.transform;
 			Reticle reticle = (Reticle)gameObject.gameObject.GetComponent(typeof(Reticle));
-			reticle.setParent(array[i].transform);
+			reticle.setParent(enemies[i].transform);
 		}
 	}
 
 	public virtual void OnDisable()
 	{
-		if ((bool)ReticlesParent)
+		if (ReticlesParent)
 		{
-			Transform transform;
 			// Destroy is deferred, so removing children does not disturb this enumeration.
-			System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(ReticlesParent.transform);
-			while (enumerator.MoveNext())
+			foreach (Transform child in ReticlesParent.transform)
 			{
-				transform = (Transform)enumerator.Current;
-				Destroy(((Component)transform).gameObject);
-				UnityRuntimeServices.Update(enumerator, transform);
+				Destroy(child.gameObject);
 			}
 		}
 	}
@@ -59,14 +53,14 @@ public class ReticleManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((UnityEngine.Object)target == (UnityEngine.Object)null)
+		if (target == null)
 		{
 			// With no target, the nearest on-screen reticle becomes Tracked.
 			checkTargets();
 		}
-		if ((bool)target)
+		if (target)
 		{
-			if ((Input.GetKeyDown("tab") || Input.GetKeyDown("d")) && (bool)target)
+			if ((Input.GetKeyDown("tab") || Input.GetKeyDown("d")) && target)
 			{
 				changeTarget();
 			}
@@ -79,9 +73,9 @@ public class ReticleManager : MonoBehaviour
 			// requests while ONLocked.
 			if (!(target.getLockerState() == "Locked") && !OutOfScreen(target.getCamPosition()))
 			{
-				Vector3 vector = target.getParent().position - player.position;
-				float num = vector.magnitude;
-				if (!(num >= minTargetDistance))
+				Vector3 toTarget = target.getParent().position - player.position;
+				float distance = toTarget.magnitude;
+				if (!(distance >= minTargetDistance))
 				{
 					target.SetLocker("Locked");
 				}
@@ -89,27 +83,22 @@ public class ReticleManager : MonoBehaviour
 		}
 	}
 
-	public virtual void addReticle(GameObject obj)
+	public virtual void addReticle(GameObject enemy)
 	{
-		GameObject gameObject = null;
-		gameObject = (GameObject)Instantiate(ReticlePref, ((Component)this).transform.position, ((Component)this).transform.rotation);
+		GameObject gameObject = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
 		gameObject.transform.parent = ReticlesParent.transform;
 		Reticle reticle = (Reticle)gameObject.gameObject.GetComponent(typeof(Reticle));
-		reticle.setParent(obj.transform);
+		reticle.setParent(enemy.transform);
 	}
 
 	public virtual void SetGuiTexture(Transform Enemy, Texture2D texture)
 	{
-		object components = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
-		Reticle reticle;
-		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(components);
-		while (enumerator.MoveNext())
+		Component[] components = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
+		foreach (Reticle reticle in components)
 		{
-			reticle = (Reticle)enumerator.Current;
-			if ((UnityEngine.Object)reticle.getParent() == (UnityEngine.Object)Enemy)
+			if (reticle.getParent() == Enemy)
 			{
 				reticle.SetGuiTexture(texture);
-				UnityRuntimeServices.Update(enumerator, reticle);
 			}
 		}
 	}
@@ -118,7 +107,7 @@ public class ReticleManager : MonoBehaviour
 	{
 		Transform result = null;
 		// Returns a transform only after the lock animation has finished, and null otherwise.
-		if (!((UnityEngine.Object)target == (UnityEngine.Object)null) && target.getLockerState() == "Locked")
+		if (!(target == null) && target.getLockerState() == "Locked")
 		{
 			result = target.getParent();
 		}
@@ -127,29 +116,25 @@ public class ReticleManager : MonoBehaviour
 
 	public virtual void checkTargets()
 	{
-		object componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
+		Component[] componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		Reticle reticle = null;
 		// Squared distances are compared, so the start value 1e10 covers targets up to 100000
 		// units away.
-		float num = 10000000000L;
-		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(componentsInChildren);
-		while (enumerator.MoveNext())
+		float nearestSqrDistance = 10000000000L;
+		foreach (Reticle candidate in componentsInChildren)
 		{
-			Reticle reticle2 = (Reticle)enumerator.Current;
 			// The current target is never chosen again.
-			if (!((UnityEngine.Object)target == (UnityEngine.Object)reticle2) && !OutOfScreen(reticle2.getCamPosition()))
+			if (!(target == candidate) && !OutOfScreen(candidate.getCamPosition()))
 			{
-				float num2 = (reticle2.getParent().position - player.position).sqrMagnitude;
-				UnityRuntimeServices.Update(enumerator, reticle2);
-				if (!(num2 >= num))
+				float sqrDistance = (candidate.getParent().position - player.position).sqrMagnitude;
+				if (!(sqrDistance >= nearestSqrDistance))
 				{
-					reticle = reticle2;
-					num = num2;
-					UnityRuntimeServices.Update(enumerator, reticle2);
+					reticle = candidate;
+					nearestSqrDistance = sqrDistance;
 				}
 			}
 		}
-		if ((bool)reticle)
+		if (reticle)
 		{
 			target = reticle;
 			target.SetLocker("Tracked");
@@ -158,25 +143,20 @@ public class ReticleManager : MonoBehaviour
 
 	public virtual void checkTargets2()
 	{
-		if ((bool)ReticlesParent)
+		if (ReticlesParent)
 		{
-			object componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
-			float num = 1000000000f;
-			System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(componentsInChildren);
-			while (enumerator.MoveNext())
+			Component[] componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
+			foreach (Reticle reticle in componentsInChildren)
 			{
-				Reticle reticle = (Reticle)enumerator.Current;
 				// Once target is set this test fails, so the first reticle within range of the
 				// camera wins.
-				if ((UnityEngine.Object)reticle.getParent() != (UnityEngine.Object)null && (UnityEngine.Object)target == (UnityEngine.Object)null)
+				if (reticle.getParent() != null && target == null)
 				{
-					Vector3 vector = reticle.getParent().position - ((Component)Camera.main).transform.position;
-					UnityRuntimeServices.Update(enumerator, reticle);
-					float num2 = vector.magnitude;
-					if (!(num2 >= minTargetDistance))
+					Vector3 toReticle = reticle.getParent().position - Camera.main.transform.position;
+					float distance = toReticle.magnitude;
+					if (!(distance >= minTargetDistance))
 					{
 						target = reticle;
-						UnityRuntimeServices.Update(enumerator, reticle);
 					}
 				}
 			}
@@ -185,29 +165,25 @@ public class ReticleManager : MonoBehaviour
 
 	public virtual void changeTarget()
 	{
-		object componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
+		Component[] componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		Reticle reticle = null;
 		// 1e9 compared against squared distance covers only about 31623 units, less than
 		// checkTargets covers.
-		float num = 1000000000f;
-		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(componentsInChildren);
-		while (enumerator.MoveNext())
+		float nearestSqrDistance = 1000000000f;
+		foreach (Reticle candidate in componentsInChildren)
 		{
-			Reticle reticle2 = (Reticle)enumerator.Current;
-			if (!((UnityEngine.Object)target == (UnityEngine.Object)reticle2) && !OutOfScreen(reticle2.getCamPosition()))
+			if (!(target == candidate) && !OutOfScreen(candidate.getCamPosition()))
 			{
-				float num2 = (reticle2.getParent().position - player.position).sqrMagnitude;
-				UnityRuntimeServices.Update(enumerator, reticle2);
-				if (!(num2 >= num))
+				float sqrDistance = (candidate.getParent().position - player.position).sqrMagnitude;
+				if (!(sqrDistance >= nearestSqrDistance))
 				{
-					reticle = reticle2;
-					num = num2;
-					UnityRuntimeServices.Update(enumerator, reticle2);
+					reticle = candidate;
+					nearestSqrDistance = sqrDistance;
 				}
 			}
 		}
 		// If no other on-screen reticle exists, the current target is kept.
-		if ((bool)reticle)
+		if (reticle)
 		{
 			// The old target returns to Normal before the switch.
 			target.SetLocker("Normal");
