@@ -49,25 +49,25 @@ public class LockReticle : MonoBehaviour
 	{
 		// Destroy takes effect at the end of the frame, so the check below still guards the rest
 		// of this call.
-		if ((UnityEngine.Object)parentObject == (UnityEngine.Object)null)
+		if (parentObject == null)
 		{
 			Kill();
 		}
-		if ((UnityEngine.Object)Camera.main != (UnityEngine.Object)null && (UnityEngine.Object)parentObject != (UnityEngine.Object)null)
+		if (Camera.main != null && parentObject != null)
 		{
-			Vector3 vector = Camera.main.WorldToViewportPoint(parentObject.position);
+			Vector3 viewportPoint = Camera.main.WorldToViewportPoint(parentObject.position);
 			// z is positive only when the enemy is in front of the camera. Otherwise the reticle
 			// keeps its last position.
-			if (vector.z > 0)
+			if (viewportPoint.z > 0)
 			{
-				((Component)this).transform.position = vector;
+				transform.position = viewportPoint;
 			}
 		}
 	}
 
 	public virtual void Kill()
 	{
-		Destroy(((Component)this).gameObject);
+		Destroy(gameObject);
 	}
 
 	public virtual Transform getParent()
@@ -77,7 +77,7 @@ public class LockReticle : MonoBehaviour
 
 	public virtual void SetGuiTexture(Texture2D texture)
 	{
-		((Component)this).guiTexture.texture = texture;
+		guiTexture.texture = texture;
 	}
 
 	public virtual Vector3 getCamPosition()
@@ -96,7 +96,7 @@ public class LockReticle : MonoBehaviour
 	{
 		if (state == "Normal")
 		{
-			((Component)this).guiTexture.texture = NormalLocker;
+			guiTexture.texture = NormalLocker;
 			LockerState = "Normal";
 			// Starting at screen centre makes the lock animation fly from the centre to the enemy.
 			LookedPos = new Vector3(Screen.width / 2, Screen.height / 2, 1);
@@ -104,7 +104,7 @@ public class LockReticle : MonoBehaviour
 		}
 		if (state == "Tracked")
 		{
-			((Component)this).guiTexture.texture = TrackedLocker;
+			guiTexture.texture = TrackedLocker;
 			LockerState = "Tracked";
 			LookedPos = new Vector3(Screen.width / 2, Screen.height / 2, 1);
 			LockBool = false;
@@ -129,7 +129,7 @@ public class LockReticle : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// Nothing is drawn once the followed enemy is gone.
-		if (LockBool && (bool)parentObject)
+		if (LockBool && parentObject)
 		{
 			Vector3 vector = Camera.main.WorldToScreenPoint(parentObject.position);
 			float num = vector.y;
@@ -146,7 +146,7 @@ public class LockReticle : MonoBehaviour
 				// stops.
 				if (!(Vector2.Distance(LookedPos, vector) > 20))
 				{
-					((Component)this).guiTexture.texture = LockedLocker;
+					guiTexture.texture = LockedLocker;
 					LockerState = "Locked";
 					LockBool = false;
 				}
@@ -166,7 +166,7 @@ public class LockReticle : MonoBehaviour
 	public virtual void recetLocker()
 	{
 		LookedPos = new Vector3(Screen.width / 2, Screen.height / 2, 1);
-		((Component)this).guiTexture.texture = TrackedLocker;
+		guiTexture.texture = TrackedLocker;
 		LockerState = "Tracked";
 		LockBool = false;
 	}
