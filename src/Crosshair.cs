@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Crosshair : MonoBehaviour
@@ -29,23 +28,23 @@ public class Crosshair : MonoBehaviour
 		Enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		// The target is the last listed enemy closer than minTargetDistance. If none is that
 		// close, the previous target stays.
-		for (int i = 0; i < Extensions.get_length(Enemies); i = checked(i + 1))
+		for (int i = 0; i < Enemies.Length; i++)
 		{
-			Vector3 vector = Enemies[i].transform.position - ((Component)this).transform.position;
-			distance = vector.magnitude;
+			Vector3 toEnemy = Enemies[i].transform.position - transform.position;
+			distance = toEnemy.magnitude;
 			if (distance < minTargetDistance)
 			{
 				target = Enemies[i];
 			}
 		}
-		if ((UnityEngine.Object)target != (UnityEngine.Object)null && CanSeeTarget(target.transform))
+		if (target != null && CanSeeTarget(target.transform))
 		{
 			// The size shrinks as the target's distance grows, to nothing at 2000 units and beyond.
 			// At 1000 units the scale is 0.0001 * 1000 = 0.1.
-			distance = (target.transform.position - ((Component)this).transform.position).magnitude;
-			float num = 0.0001f * Mathf.Max(0, 2000 - distance);
-			((Component)crosshair).transform.localScale = new Vector3(num, num, 0);
-			((Component)crosshair).transform.position = Camera.main.WorldToViewportPoint(target.transform.position);
+			distance = (target.transform.position - transform.position).magnitude;
+			float scale = 0.0001f * Mathf.Max(0, 2000 - distance);
+			crosshair.transform.localScale = new Vector3(scale, scale, 0);
+			crosshair.transform.position = Camera.main.WorldToViewportPoint(target.transform.position);
 		}
 	}
 
@@ -56,10 +55,10 @@ public class Crosshair : MonoBehaviour
 
 	public virtual bool CanSeeTarget(Transform t)
 	{
-		Vector3 vector = t.position - ((Component)this).transform.position;
-		float num = Vector3.Dot(vector, ((Component)this).transform.forward);
+		Vector3 toTarget = t.position - transform.position;
+		float dot = Vector3.Dot(toTarget, transform.forward);
 		// A dot product of zero or more means the target is not behind this object's forward
 		// plane. Range and cover are not checked.
-		return num >= 0;
+		return dot >= 0;
 	}
 }
