@@ -14,8 +14,7 @@ public class FadeOutImage : UnityEngine.MonoBehaviour
     {
         // The step is fixed per frame, so 0.5 reaches zero after 100 frames.
         tiempo -= 0.005f;
-        var result = !(tiempo > 0);
-        if (result) tiempo = 0;
+        if (!(tiempo > 0)) tiempo = 0;
     }
 
     public virtual void OnGUI()

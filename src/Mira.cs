@@ -14,7 +14,7 @@ public class Mira : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        target = (UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag("Player");
+        target = UnityEngine.GameObject.FindWithTag("Player");
     }
 
     public virtual void OnGUI()
@@ -24,8 +24,7 @@ public class Mira : UnityEngine.MonoBehaviour
     public virtual void FixedUpdate()
     {
         // A destroyed or never-found player counts as false, so the marker destroys itself.
-        var result = !target;
-        if (result) UnityEngine.Object.Destroy(gameObject);
+        if (!target) UnityEngine.Object.Destroy(gameObject);
         else
         {
             var fwd = target.transform.forward;
