@@ -47,12 +47,12 @@ public class AlledReticleManager : MonoBehaviour
 		}
 	}
 
-	public virtual void addReticle(GameObject obj)
+	public virtual void addReticle(GameObject ally)
 	{
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(ReticlePref, transform.position, transform.rotation);
 		gameObject.transform.parent = ReticlesParent.transform;
 		Reticle reticle = (Reticle)gameObject.GetComponent(typeof(Reticle));
-		reticle.setParent(obj.transform);
+		reticle.setParent(ally.transform);
 	}
 
 	public virtual void SetGuiTexture(Transform Enemy, Texture2D texture)
@@ -94,7 +94,7 @@ public class AlledReticleManager : MonoBehaviour
 	{
 		// Squared distances are compared, so this seed accepts reticles closer than 100000 units.
 		// An on-screen reticle farther than that is never picked.
-		float num = 10000000000L;
+		float nearestSqrDistance = 10000000000L;
 		Reticle reticle = null;
 		Component[] componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		foreach (Component component in componentsInChildren)
@@ -104,10 +104,10 @@ public class AlledReticleManager : MonoBehaviour
 			{
 				Transform parent = reticle3.getParent();
 				float sqrMagnitude = (parent.position - player.position).sqrMagnitude;
-				if (sqrMagnitude < num)
+				if (sqrMagnitude < nearestSqrDistance)
 				{
 					reticle = reticle3;
-					num = sqrMagnitude;
+					nearestSqrDistance = sqrMagnitude;
 				}
 			}
 		}
@@ -147,7 +147,7 @@ public class AlledReticleManager : MonoBehaviour
 		// A seed of 1e9 squared limits Tab to reticles within about 31623 units. The current
 		// target is skipped, so Tab picks the nearest other on-screen reticle rather than the next
 		// in order. If none is found, the target is kept.
-		float num = 1000000000;
+		float nearestSqrDistance = 1000000000;
 		Reticle reticle = null;
 		Component[] componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		foreach (Component component in componentsInChildren)
@@ -157,10 +157,10 @@ public class AlledReticleManager : MonoBehaviour
 			{
 				Transform parent = reticle3.getParent();
 				float sqrMagnitude = (parent.position - player.position).sqrMagnitude;
-				if (sqrMagnitude < num)
+				if (sqrMagnitude < nearestSqrDistance)
 				{
 					reticle = reticle3;
-					num = sqrMagnitude;
+					nearestSqrDistance = sqrMagnitude;
 				}
 			}
 		}
@@ -206,21 +206,21 @@ public class AlledReticleManager : MonoBehaviour
 	{
 		// Reticles are made only for objects tagged Allied at enable time. OnDisable destroys
 		// them, so re-enabling does not stack duplicates.
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Allied");
-		int num = 0;
-		while (num < array.Length)
+		GameObject[] allies = GameObject.FindGameObjectsWithTag("Allied");
+		int i = 0;
+		while (i < allies.Length)
 		{
 			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(ReticlePref, transform.position, transform.rotation);
 			gameObject.transform.parent = ReticlesParent.transform;
 			Reticle reticle = (Reticle)gameObject.GetComponent(typeof(Reticle));
-			reticle.setParent(array[num].transform);
-			num++;
+			reticle.setParent(allies[i].transform);
+			i++;
 		}
 	}
 
 	public virtual void OnDisable()
 	{
-		if ((bool)ReticlesParent)
+		if (ReticlesParent)
 		{
 			foreach (Transform child in ReticlesParent.transform)
 			{
