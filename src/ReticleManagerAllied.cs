@@ -24,16 +24,15 @@ public class ReticleManagerAllied : MonoBehaviour {
 		minTargetDistance = 4000 ;
 	}
 	public virtual void  OnEnable (){
-		GameObject[] obj = GameObject.FindGameObjectsWithTag ("Allied");	
-		for(int i = 0; i<obj.Length; i++)
+		GameObject[] allies = GameObject.FindGameObjectsWithTag ("Allied");	
+		for(int i = 0; i<allies.Length; i++)
 		{
-			GameObject tmp = null;
-            tmp = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
+			GameObject tmp = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
            
 			tmp.transform.parent = ReticlesParent.transform;
 			
 			Reticle reticle = (Reticle)tmp.gameObject.GetComponent(typeof(Reticle));			
-			reticle.setParent (obj [i].transform);
+			reticle.setParent (allies [i].transform);
 		}
 	
 	}
@@ -98,15 +97,13 @@ public class ReticleManagerAllied : MonoBehaviour {
 		
 	}
 	
-	public virtual void  addReticle (GameObject obj){
-			GameObject tmp = null;
-
-            tmp = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
+	public virtual void  addReticle (GameObject ally){
+			GameObject tmp = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
            
 			tmp.transform.parent = ReticlesParent.transform;
 			
 			Reticle reticle = (Reticle)tmp.gameObject.GetComponent(typeof(Reticle));			
-			reticle.setParent (obj.transform);
+			reticle.setParent (ally.transform);
 
 		}
 	
@@ -167,7 +164,7 @@ public class ReticleManagerAllied : MonoBehaviour {
 			foreach(Reticle reticle in _reticleArray)
 				{
 					
-					if (((Reticle)reticle).getParent () != null && target == null) {
+					if (reticle.getParent () != null && target == null) {
 						var v = reticle.getParent().position - Camera.main.transform.position;
 						var distance = v.magnitude;
 						if (!(distance >= minTargetDistance))
