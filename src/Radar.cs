@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Draws a radar panel and a weapon selector panel in OnGUI. Blips for Enemy and Enemy2 objects are
@@ -33,7 +31,7 @@ public class Radar : MonoBehaviour
 	public virtual void Start()
 	{
 		setMapLocation();
-		if ((bool)GameObject.FindWithTag("Player"))
+		if (GameObject.FindWithTag("Player"))
 		{
 			centerObject = GameObject.FindWithTag("Player").transform;
 		}
@@ -49,7 +47,7 @@ public class Radar : MonoBehaviour
 			checkTacticalOn = false;
 			mapSizePercent = 20;
 			BlipScale = 15;
-			((Behaviour)TacticalCamera).enabled = false;
+			TacticalCamera.enabled = false;
 			setMapLocation();
 		}
 		// m toggles the tactical view. It swaps the background, doubles the map to 40% of screen
@@ -62,7 +60,7 @@ public class Radar : MonoBehaviour
 				checkTacticalOn = true;
 				mapSizePercent = 40;
 				BlipScale = 30;
-				((Behaviour)TacticalCamera).enabled = true;
+				TacticalCamera.enabled = true;
 				setMapLocation();
 			}
 			else
@@ -71,7 +69,7 @@ public class Radar : MonoBehaviour
 				checkTacticalOn = false;
 				mapSizePercent = 20;
 				BlipScale = 15;
-				((Behaviour)TacticalCamera).enabled = false;
+				TacticalCamera.enabled = false;
 				setMapLocation();
 			}
 		}
@@ -88,11 +86,11 @@ public class Radar : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if ((bool)centerObject)
+		if (centerObject)
 		{
 			// Nothing is drawn unless a Player was found in Start.
 			GUI.DrawTexture(new Rect(mapCenter.x - mapWidth / 2, mapCenter.y - mapHeight / 2, mapWidth, mapHeight), radarBG2);
-			GUI.DrawTexture(new Rect(mapCenter2.x - mapWidth2 / 2, mapCenter2.y - mapHeight2 / 2, mapWidth2, mapHeight2), (Texture)(object)WeaponSelec);
+			GUI.DrawTexture(new Rect(mapCenter2.x - mapWidth2 / 2, mapCenter2.y - mapHeight2 / 2, mapWidth2, mapHeight2), WeaponSelec);
 			DrawBlipsForEnemies();
 		}
 	}
@@ -100,33 +98,33 @@ public class Radar : MonoBehaviour
 	public virtual void drawBlip(object go, object aTexture)
 	{
 		Vector3 position = centerObject.position;
-		object property = UnityScript.Lang.UnityRuntimeServices.GetProperty(UnityScript.Lang.UnityRuntimeServices.GetProperty(go, "transform"), "position");
-		float num = Vector3.Distance(position, (Vector3)property);
-		object left = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", position.x, UnityScript.Lang.UnityRuntimeServices.GetProperty(property, "x"));
-		object left2 = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", position.z, UnityScript.Lang.UnityRuntimeServices.GetProperty(property, "z"));
+		Vector3 enemyPosition = ((GameObject)go).transform.position;
+		float distance = Vector3.Distance(position, enemyPosition);
+		float offsetX = position.x - enemyPosition.x;
+		float offsetZ = position.z - enemyPosition.z;
 		// atan2 gives the bearing in radians, and 57.29578 turns it into degrees. Subtracting the
 		// player's yaw keeps the radar aligned with its heading, after a fixed 270 degree offset.
-		float num2 = Mathf.Atan2(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(left), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(left2)) * 57.29578f - 270 - centerObject.eulerAngles.y;
-		// Converted back to radians. num3 is the horizontal screen offset and num4 the vertical
+		float bearing = Mathf.Atan2(offsetX, offsetZ) * 57.29578f - 270 - centerObject.eulerAngles.y;
+		// Converted back to radians. blipX is the horizontal screen offset and blipY the vertical
 		// one, both in world units until scaled.
-		float num3 = num * Mathf.Cos(num2 * (float)Math.PI / 180f);
-		float num4 = num * Mathf.Sin(num2 * (float)Math.PI / 180f);
+		float blipX = distance * Mathf.Cos(bearing * (float)Math.PI / 180f);
+		float blipY = distance * Mathf.Sin(bearing * (float)Math.PI / 180f);
 		// A target 500 units away lands 5 pixels from the centre at mapScale 0.01.
-		num3 *= mapScale;
-		num4 *= mapScale;
+		blipX *= mapScale;
+		blipY *= mapScale;
 		// Targets outside the map's half-width are not drawn. With a 256 px map and scale 0.01,
 		// that cut-off is 12800 units.
-		if (!(num > mapWidth * 0.5f / mapScale))
+		if (!(distance > mapWidth * 0.5f / mapScale))
 		{
 			// The offset becomes the blip's top-left corner, not its centre.
-			float num5 = mapCenter.x + num3;
-			float num6 = mapCenter.y + num4;
+			float blipLeft = mapCenter.x + blipX;
+			float blipTop = mapCenter.y + blipY;
 			// The blip turns by the enemy's yaw minus 180, relative to the player's yaw.
-			float num7 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityScript.Lang.UnityRuntimeServices.GetProperty(UnityScript.Lang.UnityRuntimeServices.GetProperty(UnityScript.Lang.UnityRuntimeServices.GetProperty(go, "transform"), "eulerAngles"), "y"), 180));
-			GUIUtility.RotateAroundPivot(num7 - centerObject.eulerAngles.y, new Vector2(num5, num6));
-			GUI.DrawTexture(new Rect(num5, num6, (float)BlipScale, (float)BlipScale), (Texture)(object)RuntimeServices.Coerce(aTexture, typeof(Texture)));
+			float enemyYaw = ((GameObject)go).transform.eulerAngles.y - 180;
+			GUIUtility.RotateAroundPivot(enemyYaw - centerObject.eulerAngles.y, new Vector2(blipLeft, blipTop));
+			GUI.DrawTexture(new Rect(blipLeft, blipTop, BlipScale, BlipScale), (Texture)aTexture);
 			// Undoes the rotation so later GUI draws are not rotated.
-			GUIUtility.RotateAroundPivot(-(num7 - centerObject.eulerAngles.y), new Vector2(num5, num6));
+			GUIUtility.RotateAroundPivot(-(enemyYaw - centerObject.eulerAngles.y), new Vector2(blipLeft, blipTop));
 		}
 	}
 
@@ -136,37 +134,33 @@ public class Radar : MonoBehaviour
 	/// </summary>
 	public virtual void DrawBlipsForEnemies()
 	{
-		GameObject[] array = null;
-		GameObject[] array2 = null;
-		array = GameObject.FindGameObjectsWithTag("Enemy");
-		array2 = GameObject.FindGameObjectsWithTag("Enemy2");
-		GameObject[] array3 = array;
-		for (int i = 0; i < array3.Length; i = checked(i + 1))
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] enemies2 = GameObject.FindGameObjectsWithTag("Enemy2");
+		for (int i = 0; i < enemies.Length; i++)
 		{
 			Texture texture = blip;
 			if (checkAIscript)
 			{
-				EnemyAI enemyAI = (EnemyAI)(object)array[i].GetComponent("EnemyAI");
+				EnemyAI enemyAI = (EnemyAI)enemies[i].GetComponent("EnemyAI");
 				if (enemyAI.isChasing)
 				{
 					texture = blipChasing;
 				}
 			}
-			drawBlip((object)array[i], (object)texture);
+			drawBlip(enemies[i], texture);
 		}
-		GameObject[] array4 = array2;
-		for (int j = 0; j < array4.Length; j = checked(j + 1))
+		for (int j = 0; j < enemies2.Length; j++)
 		{
 			Texture texture2 = blip2;
 			if (checkAIscript)
 			{
-				EnemyAI enemyAI2 = (EnemyAI)(object)array2[j].GetComponent("EnemyAI");
+				EnemyAI enemyAI2 = (EnemyAI)enemies2[j].GetComponent("EnemyAI");
 				if (enemyAI2.isChasing)
 				{
 					texture2 = blipChasing2;
 				}
 			}
-			drawBlip((object)array2[j], (object)texture2);
+			drawBlip(enemies2[j], texture2);
 		}
 	}
 
