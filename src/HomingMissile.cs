@@ -19,24 +19,24 @@ public class HomingMissile : MonoBehaviour
 	{
 		// Kill runs after timeOut seconds whether or not anything is hit.
 		Invoke("Kill", timeOut);
-		float num = -1f;
-		int num2 = 0;
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Enemy");
-		for (int length = array.Length; num2 < length; num2 = checked(num2 + 1))
+		float bestScore = -1f;
+		int i = 0;
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		for (int length = enemies.Length; i < length; i++)
 		{
-			Vector3 vector = array[num2].transform.position - ((Component)this).transform.position;
-			float num3 = vector.magnitude;
+			Vector3 toEnemy = enemies[i].transform.position - transform.position;
+			float distance = toEnemy.magnitude;
 			// Enemies within 5 units are never chosen.
-			if (num3 > 5)
+			if (distance > 5)
 			{
 				// Score is alignment (-1..1) minus distance / maxTargetDistance. Dead ahead at 500
 				// with a max of 1000 gives 1 - 0.5 = 0.5. Starting from -1, any enemy scoring -1
 				// or lower is never picked.
-				float num4 = Vector3.Dot(vector.normalized, ((Component)this).transform.forward) - num3 / maxTargetDistance;
-				if (num4 > num)
+				float score = Vector3.Dot(toEnemy.normalized, transform.forward) - distance / maxTargetDistance;
+				if (score > bestScore)
 				{
-					target = array[num2];
-					num = num4;
+					target = enemies[i];
+					bestScore = score;
 				}
 			}
 		}
@@ -52,30 +52,30 @@ public class HomingMissile : MonoBehaviour
 
 	public virtual void Kill()
 	{
-		ParticleEmitter particleEmitter = (ParticleEmitter)((Component)this).GetComponentInChildren(typeof(ParticleEmitter));
-		if ((UnityEngine.Object)particleEmitter)
+		ParticleEmitter particleEmitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+		if (particleEmitter)
 		{
 			particleEmitter.emit = false;
 		}
-		((Component)this).transform.DetachChildren();
-		Destroy(((Component)this).gameObject);
+		transform.DetachChildren();
+		Destroy(gameObject);
 	}
 
 	public virtual void FixedUpdate()
 	{
-		if ((UnityEngine.Object)target)
+		if (target)
 		{
-			Vector3 normalized = ((Component)this).rigidbody.velocity.normalized;
-			Vector3 vector = target.transform.position - ((Component)this).transform.position;
+			Vector3 heading = rigidbody.velocity.normalized;
+			Vector3 toTarget = target.transform.position - transform.position;
 			// Keeps only the part of the target offset that is perpendicular to the velocity, so
 			// the force turns the missile without changing its speed. It is capped at
 			// maxCorneringForce.
-			Vector3 vector2 = vector - normalized * Vector3.Dot(normalized, vector);
-			if (vector2.magnitude > maxCorneringForce)
+			Vector3 steering = toTarget - heading * Vector3.Dot(heading, toTarget);
+			if (steering.magnitude > maxCorneringForce)
 			{
-				vector2 = vector2.normalized * maxCorneringForce;
+				steering = steering.normalized * maxCorneringForce;
 			}
-			((Component)this).rigidbody.AddForce(vector2);
+			rigidbody.AddForce(steering);
 		}
 	}
 }

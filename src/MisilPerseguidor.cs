@@ -38,7 +38,7 @@ public class MisilPerseguidor : MonoBehaviour
 
 	public virtual void MultiplyVelocity()
 	{
-		((Component)this).rigidbody.velocity = ((Component)this).rigidbody.velocity * 2;
+		rigidbody.velocity = rigidbody.velocity * 2;
 	}
 
 	public virtual void OnCollisionEnter(Collision collision)
@@ -46,7 +46,7 @@ public class MisilPerseguidor : MonoBehaviour
 		// Uses only the first contact. The explosion's up axis is aligned with the surface normal.
 		ContactPoint contactPoint = collision.contacts[0];
 		Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, contactPoint.normal);
-		UnityEngine.Object.Instantiate((UnityEngine.Object)explosion, contactPoint.point, quaternion);
+		Instantiate(explosion, contactPoint.point, quaternion);
 		Kill();
 	}
 
@@ -54,13 +54,13 @@ public class MisilPerseguidor : MonoBehaviour
 	{
 		// Stops the first child emitter, if there is one, detaches all children and destroys the
 		// missile.
-		ParticleEmitter particleEmitter = (ParticleEmitter)(object)((Component)this).GetComponentInChildren(typeof(ParticleEmitter));
+		ParticleEmitter particleEmitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
 		if ((bool)particleEmitter)
 		{
 			particleEmitter.emit = false;
 		}
-		((Component)this).transform.DetachChildren();
-		Destroy(((Component)this).gameObject);
+		transform.DetachChildren();
+		Destroy(gameObject);
 	}
 
 	/// <summary>
@@ -72,29 +72,29 @@ public class MisilPerseguidor : MonoBehaviour
 		Collider[] source = Physics.OverlapSphere(location, radius);
 		foreach (Collider item in source)
 		{
-			DamageReceiver_SP damageReceiver_SP = (DamageReceiver_SP)(object)((Component)item).GetComponent(typeof(DamageReceiver_SP));
+			DamageReceiver_SP damageReceiver_SP = (DamageReceiver_SP)item.GetComponent(typeof(DamageReceiver_SP));
 			if (damageReceiver_SP != null)
 			{
-				Vector3 vector = location - ((Component)item).transform.position;
-				float magnitude = ((Vector3)vector).magnitude;
-				float num = Mathf.Max(0, 1 - magnitude / radius);
-				damageReceiver_SP.ApplyDamage((float)(damage * num));
+				Vector3 offset = location - item.transform.position;
+				float distance = offset.magnitude;
+				float falloff = Mathf.Max(0, 1 - distance / radius);
+				damageReceiver_SP.ApplyDamage(damage * falloff);
 			}
 		}
 	}
 
 	public virtual void FixedUpdate()
 	{
-		if ((bool)target)
+		if (target)
 		{
-			Vector3 vector = target.position - ((Component)this).transform.position;
+			Vector3 toTarget = target.position - transform.position;
 			// While a target exists, the velocity is replaced every physics step with 1000 units
 			// per second toward it.
-			Vector3 vector2 = ((Vector3)vector).normalized * 1000;
-			((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(vector), 50 * Time.deltaTime);
-			((Component)this).rigidbody.velocity = vector2;
+			Vector3 chaseVelocity = toTarget.normalized * 1000;
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(toTarget), 50 * Time.deltaTime);
+			rigidbody.velocity = chaseVelocity;
 			// Within 30 units the missile drops its target and keeps its last velocity.
-			if (Vector3.Distance(((Component)this).transform.position, target.position) < 30)
+			if (Vector3.Distance(transform.position, target.position) < 30)
 			{
 				target = null;
 			}
