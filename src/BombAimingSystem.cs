@@ -57,24 +57,24 @@ public class BombAimingSystem : MonoBehaviour
 
 	public virtual void rayCast()
 	{
-		Vector3 position = ((Component)Mira2).transform.position;
-		Vector3 vector = target.transform.TransformDirection(Vector3.forward);
+		Vector3 position = Mira2.transform.position;
+		Vector3 forward = target.transform.TransformDirection(Vector3.forward);
 		RaycastHit hitInfo = default(RaycastHit);
-		LineRenderer lineRenderer = (LineRenderer)((Component)this).GetComponent(typeof(LineRenderer));
+		LineRenderer lineRenderer = (LineRenderer)GetComponent(typeof(LineRenderer));
 		lineRenderer.SetPosition(0, position);
-		Vector3 vector2 = vector * 100 + new Vector3(0, -45, 0);
+		Vector3 rayDirection = forward * 100 + new Vector3(0, -45, 0);
 		// The ray starts 1400 units behind the sight and points forward * 100 tipped down 45 world
 		// units. It reaches 1700 units and hits only layers in layerMask.
-		if (Physics.Raycast(position - vector * 1400, vector2, out hitInfo, 1700, layerMask.value))
+		if (Physics.Raycast(position - forward * 1400, rayDirection, out hitInfo, 1700, layerMask.value))
 		{
 			lineRenderer.SetPosition(1, hitInfo.point);
 			distanceToGround = hitInfo.distance;
 			Sphere.active = true;
 			// The marker sits 20 units above the hit, and that raised point is the bomb target.
-			Vector3 vector3 = hitInfo.point + new Vector3(0, 20, 0);
-			Sphere.transform.position = vector3;
-			bombTarget = vector3;
-			info.transform.position = Camera.main.WorldToViewportPoint(vector3);
+			Vector3 markerPoint = hitInfo.point + new Vector3(0, 20, 0);
+			Sphere.transform.position = markerPoint;
+			bombTarget = markerPoint;
+			info.transform.position = Camera.main.WorldToViewportPoint(markerPoint);
 			info.guiText.text = distanceToGround.ToString();
 			Arrow.guiTexture.enabled = false;
 		}
@@ -96,9 +96,9 @@ public class BombAimingSystem : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		Vector3 value = Camera.main.WorldToViewportPoint(Mira2.position);
+		Vector3 arrowPoint = Camera.main.WorldToViewportPoint(Mira2.position);
 		// Keeps the arrow 0.1 viewport height above the sight.
-		value.y = value.y + 0.1f;
-		Arrow.transform.position = value;
+		arrowPoint.y = arrowPoint.y + 0.1f;
+		Arrow.transform.position = arrowPoint;
 	}
 }

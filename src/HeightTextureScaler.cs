@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class HeightTextureScaler : MonoBehaviour
@@ -33,24 +31,24 @@ public class HeightTextureScaler : MonoBehaviour
 		{
 			return;
 		}
-		if (((Component)target).transform.position.y <= 200)
+		if (target.transform.position.y <= 200)
 		{
 			scaleX = 200;
 			scaleY = 200;
-			((Component)this).renderer.material.SetTextureScale("_BumpMap", new Vector2((float)scaleX, (float)scaleY));
+			renderer.material.SetTextureScale("_BumpMap", new Vector2(scaleX, scaleY));
 		}
-		if (((Component)target).transform.position.y >= 1000)
+		if (target.transform.position.y >= 1000)
 		{
 			scaleX = 70;
 			scaleY = 100;
-			((Component)this).renderer.material.SetTextureScale("_BumpMap", new Vector2((float)scaleX, (float)scaleY));
+			renderer.material.SetTextureScale("_BumpMap", new Vector2(scaleX, scaleY));
 		}
 		// Checked after the 1000 branch, so above 2500 this value wins.
-		if (((Component)target).transform.position.y >= 2500)
+		if (target.transform.position.y >= 2500)
 		{
 			scaleX = 30;
 			scaleY = 30;
-			((Component)this).renderer.material.SetTextureScale("_BumpMap", new Vector2((float)scaleX, (float)scaleY));
+			renderer.material.SetTextureScale("_BumpMap", new Vector2(scaleX, scaleY));
 		}
 	}
 
@@ -58,10 +56,10 @@ public class HeightTextureScaler : MonoBehaviour
 	{
 		// Any collision with a Player-tagged object applies 100 damage through its
 		// DamageReceiver_SP.
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(collision.gameObject, "tag"), "Player"))
+		if (collision.gameObject.tag == "Player")
 		{
-			DamageReceiver_SP damageReceiver_SP = (DamageReceiver_SP)(object)RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.Invoke(collision.gameObject, "GetComponent", new object[1] { typeof(DamageReceiver_SP) }, typeof(MonoBehaviour)), typeof(DamageReceiver_SP));
-			damageReceiver_SP.ApplyDamage((float)100);
+			DamageReceiver_SP damageReceiver_SP = (DamageReceiver_SP)collision.gameObject.GetComponent(typeof(DamageReceiver_SP));
+			damageReceiver_SP.ApplyDamage(100);
 		}
 	}
 }
