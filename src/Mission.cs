@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -72,14 +71,14 @@ public class Mission : MonoBehaviour
 	public virtual void ObjetivoCumplido()
 	{
 		GameObject PUM = (GameObject)Instantiate(PUMessage, transform.position, transform.rotation);
-		PopUpMessage x = (PopUpMessage)PUM.GetComponent(typeof(PopUpMessage));
+		PopUpMessage popUpMessage = (PopUpMessage)PUM.GetComponent(typeof(PopUpMessage));
 	}
 
 	public virtual void MisionCumplida()
 	{
 		GameObject PUM = (GameObject)Instantiate(PUMessage, transform.position, transform.rotation);
-		PopUpMessage x = (PopUpMessage)PUM.GetComponent(typeof(PopUpMessage));
-		x.setMessage(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", "Congratulation! Mission Finished."), "\n"));
+		PopUpMessage popUpMessage = (PopUpMessage)PUM.GetComponent(typeof(PopUpMessage));
+		popUpMessage.setMessage("\n" + "Congratulation! Mission Finished." + "\n");
 	}
 
 	public virtual bool GetMissionState()

@@ -26,18 +26,18 @@ public class MissionManager : MonoBehaviour
 	{
 		if (currentMission < Missions.Length)
 		{
-			Mission mission = (Mission)(object)Missions[currentMission].GetComponent(typeof(Mission));
+			Mission mission = (Mission)Missions[currentMission].GetComponent(typeof(Mission));
 			if (mission.GetMissionState())
 			{
-				((Behaviour)mission).enabled = false;
-				currentMission = checked(currentMission + 1);
+				mission.enabled = false;
+				currentMission = currentMission + 1;
 			}
 		}
 		// Once the index reaches Missions.Length, which is immediate for an empty array,
 		// MissionFinished is scheduled 4 seconds later.
 		if (currentMission == Missions.Length)
 		{
-			Invoke("MissionFinished", (float)4);
+			Invoke("MissionFinished", 4);
 		}
 	}
 
@@ -46,7 +46,7 @@ public class MissionManager : MonoBehaviour
 		// Goes back one scene in build order. Scene 0 never loads anything.
 		if (Application.loadedLevel > 0)
 		{
-			Application.LoadLevel(checked(Application.loadedLevel - 1));
+			Application.LoadLevel(Application.loadedLevel - 1);
 		}
 	}
 
