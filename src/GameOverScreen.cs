@@ -10,8 +10,8 @@ public class GameOverScreen : MonoBehaviour
 	{
 		// Counts OnGUI calls, which can happen several times per frame. Scene 1 loads after 400
 		// calls.
-		time = checked(time + 1);
-		GUI.Label(checked(new Rect((float)(Screen.width / 2 - 20), (float)(Screen.height / 2 - 10), (float)300, (float)200)), "Game Over!");
+		time = time + 1;
+		GUI.Label(new Rect(Screen.width / 2 - 20, Screen.height / 2 - 10, 300, 200), "Game Over!");
 		if (time >= 400)
 		{
 			Application.LoadLevel(1);

@@ -8,7 +8,7 @@ public class MainMenu2 : MonoBehaviour
 	{
 		// Expects a GameMusic object already in the scene. Loading this menu always unmutes it and
 		// shows the cursor.
-		GameMusic gameMusic = (GameMusic)(object)GameObject.FindObjectOfType(typeof(GameMusic));
+		GameMusic gameMusic = (GameMusic)GameObject.FindObjectOfType(typeof(GameMusic));
 		gameMusic.audioMute(false);
 		Screen.showCursor = true;
 	}
@@ -33,10 +33,10 @@ public class MainMenu2 : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		widthSize = (float)Screen.width;
-		heightSize = (float)Screen.height;
+		widthSize = Screen.width;
+		heightSize = Screen.height;
 		GUI.skin = customSkin;
-		GUI.Box(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), string.Empty, "BackGroundMenuPrincipal");
+		GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, "BackGroundMenuPrincipal");
 		// Button rects are fractions of the screen. On 1280x720 this one starts at (12.8, 216) and
 		// measures 256 by about 49 pixels.
 		if (GUI.Button(new Rect(widthSize * 0.01f, heightSize * 0.3f, widthSize * 0.2f, heightSize * 0.068f), " ", "Single Player"))

@@ -14,7 +14,7 @@ public class SplashScreen2 : MonoBehaviour
 
 	public virtual IEnumerator esperar()
 	{
-		yield return new WaitForSeconds((float)5);
+		yield return new WaitForSeconds(5);
 		Application.LoadLevel("Menu Syvonex Studios");
 	}
 }
