@@ -10,7 +10,7 @@ public class AircraftSelection : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // An AircraftSetting must be in the scene, or SelectAircraft fails.
-        this.aSetting = (AircraftSetting)(AircraftSetting)UnityEngine.Object.FindObjectOfType(typeof(AircraftSetting));
+        this.aSetting = (AircraftSetting)UnityEngine.Object.FindObjectOfType(typeof(AircraftSetting));
         this.SelectAircraft(this.currentAircraft);
     }
 
@@ -22,12 +22,12 @@ public class AircraftSelection : UnityEngine.MonoBehaviour
     {
         // Only the child at index stays active; an index outside the child range deactivates every
         // child.
-        for (int i = 0; i < this.transform.childCount; i = checked(i + 1))
+        for (int i = 0; i < this.transform.childCount; i++)
         {
             if (i == index)
-                ((UnityEngine.Component)((UnityEngine.Transform)this.transform.GetChild(i))).gameObject.SetActiveRecursively(true);
+                this.transform.GetChild(i).gameObject.SetActiveRecursively(true);
             else
-                ((UnityEngine.Component)((UnityEngine.Transform)this.transform.GetChild(i))).gameObject.SetActiveRecursively(false);
+                this.transform.GetChild(i).gameObject.SetActiveRecursively(false);
         }
         // The choice is stored in a static field, so it survives scene loads.
         this.aSetting.setAircraft(index);

@@ -13,10 +13,10 @@ public class Alighator_Init : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        this.MissionMgr = (MissionManager)(MissionManager)UnityEngine.Object.FindObjectOfType(typeof(MissionManager));
+        this.MissionMgr = (MissionManager)UnityEngine.Object.FindObjectOfType(typeof(MissionManager));
         // Each instance adds one objective when a MissionManager exists; without one, nothing is
         // counted.
         if (this.MissionMgr != null)
-            this.MissionMgr.ObejctiveFlags = checked(this.MissionMgr.ObejctiveFlags + 1);
+            this.MissionMgr.ObejctiveFlags = this.MissionMgr.ObejctiveFlags + 1;
     }
 }

@@ -9,8 +9,8 @@ public class Oil_Rig_Init : MonoBehaviour
 	public virtual void Start()
 	{
 		// Needs a MissionManager in the scene. Each rig adds one protected objective at Start.
-		MissionMgr = (MissionManager)(object)GameObject.FindObjectOfType(typeof(MissionManager));
-		MissionMgr.ProtectedObjectives = checked(MissionMgr.ProtectedObjectives + 1);
+		MissionMgr = (MissionManager)GameObject.FindObjectOfType(typeof(MissionManager));
+		MissionMgr.ProtectedObjectives = MissionMgr.ProtectedObjectives + 1;
 	}
 
 	public virtual void Update()
