@@ -24,8 +24,8 @@ public class Uav_Manager : MonoBehaviour
 			{
 				MissionMgr.ObejctiveFlags += 1;
 			}
-			ObjectiveFlagged x = (ObjectiveFlagged)Uav.GetComponent(typeof(ObjectiveFlagged));
-			x.setFlagged(true);
+			ObjectiveFlagged objectiveFlagged = (ObjectiveFlagged)Uav.GetComponent(typeof(ObjectiveFlagged));
+			objectiveFlagged.setFlagged(true);
 		}
 	}
 }

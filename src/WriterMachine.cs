@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class WriterMachine : MonoBehaviour {
+public class WriterMachine : MonoBehaviour {
 	
 	public string Message = string.Empty;
 	
