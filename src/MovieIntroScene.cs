@@ -23,12 +23,12 @@ public class MovieIntroScene : MonoBehaviour
 	
 	public virtual System.Collections.IEnumerator espera()
 	{
-		yield return (object) new UnityEngine.WaitForSeconds(5.5f);
+		yield return new UnityEngine.WaitForSeconds(5.5f);
 		Application.LoadLevel("Menu RDK");
 	}
 	
 	public virtual System.Collections.IEnumerator espera2()
 	{
-		yield return (object) new UnityEngine.WaitForSeconds(2);
+		yield return new UnityEngine.WaitForSeconds(2);
 	}
 }

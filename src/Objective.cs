@@ -65,24 +65,24 @@ public class Objective : MonoBehaviour {
 	{
 
 		// Each hint spawns its own PUMessage copy, which must carry a WriterMachine.
-		GameObject tmp = (GameObject)Instantiate(PUMessage, transform.position, transform.rotation);
-		WriterMachine writerMachine = (WriterMachine)tmp.GetComponent(typeof(WriterMachine));
+		GameObject popUp = (GameObject)Instantiate(PUMessage, transform.position, transform.rotation);
+		WriterMachine writerMachine = (WriterMachine)popUp.GetComponent(typeof(WriterMachine));
 		writerMachine.setMessage ("\n" + "Controls:"+"\n"+"Up,Down,Left,Right : Move"+"\n"+"W,S : Throttle/AirBrake"+"\n");
     }
 
 	public virtual void addMessage2()
 	{
 		
-		GameObject tmp = (GameObject)Instantiate(PUMessage, transform.position, transform.rotation);
-		WriterMachine writerMachine = (WriterMachine)tmp.GetComponent(typeof(WriterMachine));
+		GameObject popUp = (GameObject)Instantiate(PUMessage, transform.position, transform.rotation);
+		WriterMachine writerMachine = (WriterMachine)popUp.GetComponent(typeof(WriterMachine));
         writerMachine.setMessage ("Space : Fire" + "\n");
     }
 
 	public virtual void addMessage3()
 	{
 		
-		GameObject tmp = (GameObject)Instantiate(PUMessage, transform.position, transform.rotation);
-		WriterMachine writerMachine = (WriterMachine)tmp.GetComponent(typeof(WriterMachine));
+		GameObject popUp = (GameObject)Instantiate(PUMessage, transform.position, transform.rotation);
+		WriterMachine writerMachine = (WriterMachine)popUp.GetComponent(typeof(WriterMachine));
         writerMachine.setMessage ("1,2 : Select Weapon" + "\n");
     }
 
