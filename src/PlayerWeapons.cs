@@ -13,11 +13,11 @@ public class PlayerWeapons : MonoBehaviour
 	{
 		// Only the owning peer reads input. Fire is broadcast locally on every frame the button is
 		// held.
-		if (((Component)this).networkView.isMine)
+		if (networkView.isMine)
 		{
 			if (Input.GetButton("Fire1"))
 			{
-				((Component)this).BroadcastMessage("Fire");
+				BroadcastMessage("Fire");
 			}
 			if (Input.GetKeyDown("1"))
 			{
@@ -44,15 +44,15 @@ public class PlayerWeapons : MonoBehaviour
 	/// </summary>
 	public virtual void SelectWeapon(int index)
 	{
-		for (int i = 0; i < ((Component)this).transform.childCount; i = checked(i + 1))
+		for (int i = 0; i < transform.childCount; i++)
 		{
 			if (i == index)
 			{
-				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(true);
+				transform.GetChild(i).gameObject.SetActiveRecursively(true);
 			}
 			else
 			{
-				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(false);
+				transform.GetChild(i).gameObject.SetActiveRecursively(false);
 			}
 		}
 	}

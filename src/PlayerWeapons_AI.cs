@@ -10,9 +10,9 @@ public class PlayerWeapons_AI : MonoBehaviour
 	{
 		SelectWeapon(0);
 		// Remote copies ask the server for its currentWeapon, so they show the same active child.
-		if (!((Component)this).networkView.isMine)
+		if (!networkView.isMine)
 		{
-			((Component)this).networkView.RPC("callCurrentWeapon", RPCMode.Server, new object[0]);
+			networkView.RPC("callCurrentWeapon", RPCMode.Server, new object[0]);
 		}
 	}
 
@@ -23,15 +23,15 @@ public class PlayerWeapons_AI : MonoBehaviour
 	[RPC]
 	public virtual void SelectWeapon(int index)
 	{
-		for (int i = 0; i < ((Component)this).transform.childCount; i = checked(i + 1))
+		for (int i = 0; i < transform.childCount; i++)
 		{
 			if (i == index)
 			{
-				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(true);
+				transform.GetChild(i).gameObject.SetActiveRecursively(true);
 			}
 			else
 			{
-				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(false);
+				transform.GetChild(i).gameObject.SetActiveRecursively(false);
 			}
 		}
 	}
@@ -39,7 +39,7 @@ public class PlayerWeapons_AI : MonoBehaviour
 	[RPC]
 	public virtual void FireWeapon()
 	{
-		((Component)this).BroadcastMessage("Fire");
+		BroadcastMessage("Fire");
 	}
 
 	[RPC]
@@ -56,7 +56,7 @@ public class PlayerWeapons_AI : MonoBehaviour
 		// Only the server answers, sending its value to every other peer.
 		if (Network.isServer)
 		{
-			((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.Others, new object[1] { currentWeapon });
+			networkView.RPC("setCurrentWeapon", RPCMode.Others, new object[1] { currentWeapon });
 		}
 	}
 }

@@ -10,9 +10,9 @@ public class PlayerWeapons_MP : MonoBehaviour
 	{
 		// Starts on child 0, its currentWeapon. Remote copies then ask the server which weapon is current.
 		SelectWeapon(0);
-		if (!((Component)this).networkView.isMine)
+		if (!networkView.isMine)
 		{
-			((Component)this).networkView.RPC("callCurrentWeapon", RPCMode.Server, new object[0]);
+			networkView.RPC("callCurrentWeapon", RPCMode.Server, new object[0]);
 		}
 	}
 
@@ -20,33 +20,33 @@ public class PlayerWeapons_MP : MonoBehaviour
 	{
 		// Only the owner sends input. Fire and selection go to every peer, including this one, so
 		// all copies show the same child.
-		if (((Component)this).networkView.isMine)
+		if (networkView.isMine)
 		{
 			// Sent on every frame while space is held.
 			if (Input.GetKey("space"))
 			{
-				((Component)this).networkView.RPC("FireWeapon", RPCMode.All, new object[0]);
+				networkView.RPC("FireWeapon", RPCMode.All, new object[0]);
 			}
 			if (Input.GetKeyDown("1"))
 			{
-				((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 0 });
+				networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 0 });
 				// setCurrentWeapon sets currentWeapon on every copy, the server's too, which
 				// callCurrentWeapon answers with.
 				currentWeapon = 0;
 			}
 			else if (Input.GetKeyDown("2"))
 			{
-				((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 1 });
+				networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 1 });
 				currentWeapon = 1;
 			}
 			else if (Input.GetKeyDown("3"))
 			{
-				((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 2 });
+				networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 2 });
 				currentWeapon = 2;
 			}
 			else if (Input.GetKeyDown("4"))
 			{
-				((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 3 });
+				networkView.RPC("setCurrentWeapon", RPCMode.All, new object[1] { 3 });
 				currentWeapon = 3;
 			}
 		}
@@ -55,15 +55,15 @@ public class PlayerWeapons_MP : MonoBehaviour
 	[RPC]
 	public virtual void SelectWeapon(int index)
 	{
-		for (int i = 0; i < ((Component)this).transform.childCount; i = checked(i + 1))
+		for (int i = 0; i < transform.childCount; i++)
 		{
 			if (i == index)
 			{
-				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(true);
+				transform.GetChild(i).gameObject.SetActiveRecursively(true);
 			}
 			else
 			{
-				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(false);
+				transform.GetChild(i).gameObject.SetActiveRecursively(false);
 			}
 		}
 	}
@@ -71,7 +71,7 @@ public class PlayerWeapons_MP : MonoBehaviour
 	[RPC]
 	public virtual void FireWeapon()
 	{
-		((Component)this).BroadcastMessage("Fire");
+		BroadcastMessage("Fire");
 	}
 
 	[RPC]
@@ -87,7 +87,7 @@ public class PlayerWeapons_MP : MonoBehaviour
 		// Only the server replies, and it sends to every other peer.
 		if (Network.isServer)
 		{
-			((Component)this).networkView.RPC("setCurrentWeapon", RPCMode.Others, new object[1] { currentWeapon });
+			networkView.RPC("setCurrentWeapon", RPCMode.Others, new object[1] { currentWeapon });
 		}
 	}
 }

@@ -33,21 +33,21 @@ public class PlayerWeapons_SP : MonoBehaviour
 
 	public virtual void SelectWeapon(int index)
 	{
-		for (int i = 0; i < ((Component)this).transform.childCount; i = checked(i + 1))
+		for (int i = 0; i < transform.childCount; i++)
 		{
 			if (i == index)
 			{
-				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(true);
+				transform.GetChild(i).gameObject.SetActiveRecursively(true);
 			}
 			else
 			{
-				((Component)((Component)this).transform.GetChild(i)).gameObject.SetActiveRecursively(false);
+				transform.GetChild(i).gameObject.SetActiveRecursively(false);
 			}
 		}
 	}
 
 	public virtual void FireWeapon()
 	{
-		((Component)this).BroadcastMessage("Fire");
+		BroadcastMessage("Fire");
 	}
 }
