@@ -42,8 +42,8 @@ public class TorretaConDisparo : MonoBehaviour
 		heading = target.position - transform.position;
 		// Scaling by (1,0,1) drops the height difference, so the Y pivot only turns left and
 		// right.
-		Vector3 xzVelocity = Vector3.right + Vector3.forward;
-		Vector3 sidewaysHeading = Vector3.Scale(heading, xzVelocity);
+		Vector3 xzMask = Vector3.right + Vector3.forward;
+		Vector3 sidewaysHeading = Vector3.Scale(heading, xzMask);
 		YAxisPivot.transform.rotation = Quaternion.LookRotation(sidewaysHeading);
 		Disparar();
 	}
@@ -75,7 +75,7 @@ public class TorretaConDisparo : MonoBehaviour
 			if(InstantiatedProjectile.GetComponent(typeof(Collider)) != null)
 			{
 				//hacemos que no choquen la torreta y sus proyectiles
-				Physics.IgnoreCollision((Collider)((Component)InstantiatedProjectile).collider, (Collider)((Component)transform.parent).collider);
+				Physics.IgnoreCollision(InstantiatedProjectile.collider, transform.parent.collider);
 			}
 			ultimoDisparo = Time.time;
 			cantidadMunicion--;

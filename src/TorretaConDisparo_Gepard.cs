@@ -70,24 +70,24 @@ public class TorretaConDisparo_Gepard : UnityEngine.MonoBehaviour
 
     public virtual bool ObjetivoEnRango()
     {
-        return (int)(UnityEngine.Vector3.Distance(this.transform.position, this.target.position) <= this.rango ? 1 : 0) != 0;
+        return UnityEngine.Vector3.Distance(this.transform.position, this.target.position) <= this.rango;
     }
 
     public virtual void Disparar()
     {
         // Stops firing while reloading or once ammunition reaches zero, so 40 shells last at least
         // 20 seconds.
-        if ((int)(UnityEngine.Time.time <= (this.tiempoRecarga + this.ultimoDisparo) ? 1 : ((int)(this.cantidadMunicion <= 0 ? 1 : 0))) != 0)
+        if (UnityEngine.Time.time <= (this.tiempoRecarga + this.ultimoDisparo) || this.cantidadMunicion <= 0)
             return;
         UnityEngine.Rigidbody bala = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate(this.projectil, this.transform.position, this.transform.rotation);
         bala.velocity = this.transform.TransformDirection(new UnityEngine.Vector3(0f, 0f, this.velocidadInicial));
-        if (((UnityEngine.Collider)bala.GetComponent(typeof(UnityEngine.Collider))) != null)
+        if (bala.GetComponent(typeof(UnityEngine.Collider)) != null)
         {
             // Requires a parent with a collider; this keeps the shell from colliding with the
             // turret's own vehicle.
-            UnityEngine.Physics.IgnoreCollision((UnityEngine.Collider)(UnityEngine.Collider)Boo.Lang.Runtime.RuntimeServices.Coerce(bala.collider, typeof(UnityEngine.Collider)), (UnityEngine.Collider)(UnityEngine.Collider)Boo.Lang.Runtime.RuntimeServices.Coerce(((UnityEngine.Transform)this.transform.parent).collider, typeof(UnityEngine.Collider)));
+            UnityEngine.Physics.IgnoreCollision(bala.collider, this.transform.parent.collider);
         }
         this.ultimoDisparo = UnityEngine.Time.time;
-        this.cantidadMunicion = checked(this.cantidadMunicion - 1);
+        this.cantidadMunicion = this.cantidadMunicion - 1;
     }
 }

@@ -32,7 +32,7 @@ public class Torreta_Alighator : MonoBehaviour
 		// result.
 		target_Allied = FindClosestEnemy_Allied().transform;
 		// The spherespeed component is read from the parent, so the parent must have one.
-		sSpeed = (spherespeed)((Component)((Component)transform).transform.parent).GetComponent(typeof(spherespeed));
+		sSpeed = (spherespeed)transform.parent.GetComponent(typeof(spherespeed));
 	}
 	
 	public virtual void  Update ()
@@ -67,8 +67,8 @@ public class Torreta_Alighator : MonoBehaviour
 		sSpeed.enabled = false;
 		Transform aimTarget = Shooting_Enemy ? target : target_Allied;
 		heading = aimTarget.position - transform.position;
-		Vector3 xzVelocity = Vector3.right + Vector3.forward;
-		Vector3 sidewaysHeading = Vector3.Scale(heading, xzVelocity);
+		Vector3 xzMask = Vector3.right + Vector3.forward;
+		Vector3 sidewaysHeading = Vector3.Scale(heading, xzMask);
 		YAxisPivot.transform.rotation = Quaternion.LookRotation(sidewaysHeading);
 		Disparar();
 	}
@@ -98,7 +98,7 @@ public class Torreta_Alighator : MonoBehaviour
 			if(InstantiatedProjectile.GetComponent(typeof(Collider)) != null)
 			{
 				//hacemos que no choquen la torreta y sus proyectiles
-				Physics.IgnoreCollision((Collider)((Component)InstantiatedProjectile).collider, (Collider)((Component)transform.parent).collider);
+				Physics.IgnoreCollision(InstantiatedProjectile.collider, transform.parent.collider);
 			}
 			ultimoDisparo = Time.time;
 			cantidadMunicion--;
@@ -112,8 +112,7 @@ public class Torreta_Alighator : MonoBehaviour
 	public virtual GameObject FindClosestEnemy_Allied()
 	{
 		// Find all game objects with tag Allied
-		GameObject[] gos = null;
-		gos = GameObject.FindGameObjectsWithTag("Allied");
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("Allied");
 		GameObject closest = null;
 		float distance = Mathf.Infinity;
 		Vector3 position = transform.position;
