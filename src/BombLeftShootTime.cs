@@ -24,7 +24,7 @@ public class BombLeftShootTime : UnityEngine.MonoBehaviour
     public virtual bool canShoot()
     {
         // Strictly after reloadTime seconds; setTime(10) makes the bomb visible only after 11.
-        return (int)(UnityEngine.Time.time <= (this.reloadTime + this.lastShot) ? 0 : 1) != 0;
+        return !(UnityEngine.Time.time <= (this.reloadTime + this.lastShot));
     }
 
     public virtual void setTime(float time)

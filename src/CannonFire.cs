@@ -20,9 +20,8 @@ public class CannonFire : MonoBehaviour {
 		// example, 0.02 s gives 50 shots a second.
 		if(Input.GetKey("left shift")){
 			FireParticles.emit = true;
-			Rigidbody o=null;
-			o = (Rigidbody) Instantiate (projectile, transform.position, transform.rotation);
-			o.velocity = transform.TransformDirection (Vector3.forward * Speed);
+			Rigidbody bullet = (Rigidbody) Instantiate (projectile, transform.position, transform.rotation);
+			bullet.velocity = transform.TransformDirection (Vector3.forward * Speed);
 	   	}
 		
 		

@@ -17,9 +17,9 @@ public class EmitterCleanup : UnityEngine.MonoBehaviour
 
     public virtual void Kill()
     {
-        UnityEngine.ParticleEmitter particleEmitter = (UnityEngine.ParticleEmitter)((UnityEngine.Object)this.GetComponentInChildren(typeof(UnityEngine.ParticleEmitter)));
+        UnityEngine.ParticleEmitter particleEmitter = (UnityEngine.ParticleEmitter)this.GetComponentInChildren(typeof(UnityEngine.ParticleEmitter));
 
-        if ((bool)((UnityEngine.Object)particleEmitter))
+        if (particleEmitter)
         {
             // Stopping emission lets particles already spawned finish their lifetime instead of
             // vanishing at once.
@@ -28,7 +28,7 @@ public class EmitterCleanup : UnityEngine.MonoBehaviour
 
         // Children are detached first so destroying this object does not take them with it.
         this.transform.DetachChildren();
-        UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
 
     public virtual void Main()

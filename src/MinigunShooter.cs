@@ -29,9 +29,8 @@ public class MinigunShooter : MonoBehaviour {
 			while(nextFireTime<Time.time){
 				// Called once per shot, so Play() restarts the sound on each bullet.
 				GatlingOn();
-				Rigidbody o=null;
-				o = (Rigidbody) Instantiate (projectile, transform.position, transform.rotation);
-				o.velocity = transform.TransformDirection (Vector3.forward * Speed);
+				Rigidbody bullet = (Rigidbody) Instantiate (projectile, transform.position, transform.rotation);
+				bullet.velocity = transform.TransformDirection (Vector3.forward * Speed);
 	         	nextFireTime += fireRate;
 	      	}	
 	   	}

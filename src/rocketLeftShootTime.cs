@@ -21,7 +21,7 @@ public class RocketLeftShootTime : UnityEngine.MonoBehaviour
     {
         // Strictly after reload: with lastShot 3 and reloadTime 1, shooting is allowed only once
         // Time.time exceeds 4.
-        return (UnityEngine.Time.time <= ((float)this.reloadTime + lastShot) ? 0 : 1) != 0;
+        return !(UnityEngine.Time.time <= (this.reloadTime + lastShot));
     }
 
     public virtual void setTime(float time)
