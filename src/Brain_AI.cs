@@ -34,14 +34,14 @@ public class Brain_AI : MonoBehaviour
 		Players = GameObject.FindGameObjectsWithTag("Player");
 		for (int i = 0; i < Players.Length; i++)
 		{
-			Vector3 selfPos = Players[i].transform.position - transform.position;
-			distance = selfPos.magnitude;
+			Vector3 toPlayer = Players[i].transform.position - transform.position;
+			distance = toPlayer.magnitude;
 			// Only players nearer than minTargetDistance are engaged; when several are, the last
 			// in the list stays target.
 			if (!(distance >= minTargetDistance))
 			{
 				target = Players[i];
-				if (CanSeeTarget((Transform)target.transform))
+				if (CanSeeTarget(target.transform))
 				{
 					Attack(target.transform);
 				}
@@ -57,11 +57,11 @@ public class Brain_AI : MonoBehaviour
 
 	public virtual bool CanSeeTarget(Transform target)
 	{
-		Vector3 myPos = target.position - transform.position;
-		float dot = Vector3.Dot(myPos, transform.forward);
+		Vector3 toTarget = target.position - transform.position;
+		float dot = Vector3.Dot(toTarget, transform.forward);
 		// "Seen" means the target lies more than 200 units ahead along forward; no obstruction
 		// test.
-		return (dot <= 200 ? 0 : 1) != 0;
+		return !(dot <= 200);
 	}
 
 	public virtual void Attack(Transform target)
