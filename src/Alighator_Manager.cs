@@ -32,9 +32,9 @@ public class Alighator_Manager : MonoBehaviour
 			{
 				MissionMgr.ObejctiveFlags += 1;
 			}
-			// The prefab must carry ObjectiveFlagged, or x is null here.
-			ObjectiveFlagged x = (ObjectiveFlagged)Alighatorsito.GetComponent(typeof(ObjectiveFlagged));
-			x.setFlagged(true);
+			// The prefab must carry ObjectiveFlagged, or flagged is null here.
+			ObjectiveFlagged flagged = (ObjectiveFlagged)Alighatorsito.GetComponent(typeof(ObjectiveFlagged));
+			flagged.setFlagged(true);
 		}
 	}
 }

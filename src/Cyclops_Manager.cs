@@ -32,9 +32,9 @@ public class Cyclops_Manager : MonoBehaviour
 			{
 				MissionMgr.ObejctiveFlags += 1;
 			}
-			// The prefab must carry ObjectiveFlagged, or x is null here.
-			ObjectiveFlagged x = (ObjectiveFlagged)Cyclopsito.GetComponent(typeof(ObjectiveFlagged));
-			x.setFlagged(true);
+			// The prefab must carry ObjectiveFlagged, or flagged is null here.
+			ObjectiveFlagged flagged = (ObjectiveFlagged)Cyclopsito.GetComponent(typeof(ObjectiveFlagged));
+			flagged.setFlagged(true);
 		}
 	}
 }
