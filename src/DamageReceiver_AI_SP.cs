@@ -32,7 +32,7 @@ using UnityEngine;
 
 		if (HealthBarObj){
 			// The bar gets the remaining hitPoints, which can be below zero on the killing hit.
-			HealthbarFull hlth = (HealthbarFull) ((HealthbarFull) HealthBarObj.GetComponent(typeof(HealthbarFull))).setHealthBar(hitPoints);
+			((HealthbarFull) HealthBarObj.GetComponent(typeof(HealthbarFull))).setHealthBar(hitPoints);
 		}
 
 		if (hitPoints <= 0)

@@ -23,7 +23,7 @@ using UnityEngine;
 		hitPoints -= damage;
 
 		if (HealthBarObj){
-			HealthbarFull hlth = (HealthbarFull) ((HealthbarFull) HealthBarObj.GetComponent(typeof(HealthbarFull))).setHealthBar(hitPoints);
+			((HealthbarFull) HealthBarObj.GetComponent(typeof(HealthbarFull))).setHealthBar(hitPoints);
 		}
 
 		if (hitPoints <= 0)

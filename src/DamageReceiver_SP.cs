@@ -53,10 +53,9 @@ using UnityEngine;
 			Destroy (gameObject);
 			
 			// spawn a dead body
-			Rigidbody clone;
 			// This still runs after Destroy, because Destroy only takes effect at the end of the
 			// frame.
-			clone = (Rigidbody) Instantiate (deadReplacement, transform.position, transform.rotation);
+			Rigidbody clone = (Rigidbody) Instantiate (deadReplacement, transform.position, transform.rotation);
 		
 			// give the dead vehicle the same velocity as the live one
 			if (rigidbody) {
