@@ -25,9 +25,8 @@ using UnityEngine;
 			
 		
 		//busca el script ingresado en radar en la variable local, el script contiene la posicion del objetivo detectado
-		DeteccionRadar systemTarget = null;
 		// The radar object must carry a DeteccionRadar, which supplies the target each frame.
-		systemTarget = (DeteccionRadar) radar.GetComponent(@"DeteccionRadar");
+		DeteccionRadar systemTarget = (DeteccionRadar) radar.GetComponent(@"DeteccionRadar");
 
 		//toma el objetivo del script y lo asigna a target aqui en la clase disparo
 		target = systemTarget.target;
@@ -44,8 +43,8 @@ using UnityEngine;
 		heading = (target.position - transform.position);
 		// Scaling by (1,0,1) drops the height, so ejeY only turns about the vertical axis; a
 		// heading of (3,5,4) becomes (3,0,4).
-		Vector3 HeadingY = Vector3.right + Vector3.forward;
-		Vector3 headingY = Vector3.Scale (heading,HeadingY);
+		Vector3 xzMask = Vector3.right + Vector3.forward;
+		Vector3 headingY = Vector3.Scale (heading,xzMask);
 
 		//rota todo el objeto hacia el eje que mira Y y X
 		ejeY.transform.rotation = Quaternion.LookRotation (headingY);
@@ -71,8 +70,7 @@ using UnityEngine;
         //Este condicional sirve para controlar que el objeto tiene un tiempo de recarga y siga habiendo municion disponible
 
         if ((Time.time > tiempoRecarga + ultimoDisparo) && cantidadMunicion > 0) {
-            Rigidbody projectilCreado;
-            projectilCreado = (Rigidbody)Instantiate(projectil, transform.position, transform.rotation);
+            Rigidbody projectilCreado = (Rigidbody)Instantiate(projectil, transform.position, transform.rotation);
 
             // y dale velocidad al objeto creado, de acuerdo a la propulsion
             projectilCreado.velocity = transform.TransformDirection(new Vector3(0, 0, velocidadInicial));
@@ -80,7 +78,7 @@ using UnityEngine;
             if (projectilCreado.GetComponent(typeof(Collider)) != null) {
                 // The projectile ignores the turret root's collider so it does not hit its own
                 // mount as it spawns.
-                Physics.IgnoreCollision((Collider)projectilCreado.GetComponent(typeof(Collider)), (Collider)transform.root.collider);
+                Physics.IgnoreCollision((Collider)projectilCreado.GetComponent(typeof(Collider)), transform.root.collider);
             }            
 
             // actualizamos el tiempo y la cantidad de municion

@@ -18,10 +18,9 @@ public class EnemyAI : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        UnityEngine.GameObject[] players = null;
-        players = UnityEngine.GameObject.FindGameObjectsWithTag("Player");
+        UnityEngine.GameObject[] players = UnityEngine.GameObject.FindGameObjectsWithTag("Player");
         // Needs at least one Player-tagged object, and only the first one found is measured.
-        UnityEngine.GameObject player = (UnityEngine.GameObject)players[0];
+        UnityEngine.GameObject player = players[0];
         float distance = UnityEngine.Vector3.Distance(player.transform.position, this.transform.position);
         // The comparison is strict, so at exactly seeDistance the enemy is not chasing.
         if (distance < this.seeDistance)
