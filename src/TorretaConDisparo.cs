@@ -61,7 +61,7 @@ public class TorretaConDisparo : MonoBehaviour
 	public virtual bool ObjetivoEnRango()
 	{
 		// The distance includes the height difference.
-		return Vector3.Distance(transform.position, target.position) <= rango? true : false;
+		return Vector3.Distance(transform.position, target.position) <= rango;
 	}
 	
 	public virtual void  Disparar ()

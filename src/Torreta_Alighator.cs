@@ -85,7 +85,7 @@ public class Torreta_Alighator : MonoBehaviour
 	{
 		// Unity's bool conversion makes a destroyed object count as missing too, so an absent
 		// target is never in range.
-		return (!tar ? false : (Vector3.Distance(transform.position, tar.position) <= rango? true : false));
+		return (!tar ? false : Vector3.Distance(transform.position, tar.position) <= rango);
 	}
 	
 	public virtual void  Disparar ()
