@@ -168,9 +168,9 @@ public class Radar : MonoBehaviour
 	{
 		// The panel is square, with its side a percentage of screen width. 20% of 1280 gives 256
 		// px.
-		mapWidth = (float)checked(Screen.width * mapSizePercent) / 100f;
+		mapWidth = Screen.width * mapSizePercent / 100f;
 		mapHeight = mapWidth;
-		mapWidth2 = (float)checked(Screen.width * mapSizePercent2) / 100f;
+		mapWidth2 = Screen.width * mapSizePercent2 / 100f;
 		mapHeight2 = mapWidth2;
 		// mapCenter is the panel centre. Edge positions are inset by half the size so the panel
 		// stays fully on screen. custom uses mapCenterCustom unchanged.
@@ -181,35 +181,35 @@ public class Radar : MonoBehaviour
 		else if (radarLocation == radarLocationValues.topCenter)
 		{
 			// Screen.width / 2 is integer division, so 1279 gives 639.
-			mapCenter = new Vector2((float)(Screen.width / 2), mapHeight / 2);
+			mapCenter = new Vector2(Screen.width / 2, mapHeight / 2);
 		}
 		else if (radarLocation == radarLocationValues.topRight)
 		{
-			mapCenter = new Vector2((float)Screen.width - mapWidth / 2, mapHeight / 2);
+			mapCenter = new Vector2(Screen.width - mapWidth / 2, mapHeight / 2);
 		}
 		else if (radarLocation == radarLocationValues.middleLeft)
 		{
-			mapCenter = new Vector2(mapWidth / 2, (float)(Screen.height / 2));
+			mapCenter = new Vector2(mapWidth / 2, Screen.height / 2);
 		}
 		else if (radarLocation == radarLocationValues.middleCenter)
 		{
-			mapCenter = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+			mapCenter = new Vector2(Screen.width / 2, Screen.height / 2);
 		}
 		else if (radarLocation == radarLocationValues.middleRight)
 		{
-			mapCenter = new Vector2((float)Screen.width - mapWidth / 2, (float)(Screen.height / 2));
+			mapCenter = new Vector2(Screen.width - mapWidth / 2, Screen.height / 2);
 		}
 		else if (radarLocation == radarLocationValues.bottomLeft)
 		{
-			mapCenter = new Vector2(mapWidth / 2, (float)Screen.height - mapHeight / 2);
+			mapCenter = new Vector2(mapWidth / 2, Screen.height - mapHeight / 2);
 		}
 		else if (radarLocation == radarLocationValues.bottomCenter)
 		{
-			mapCenter = new Vector2((float)(Screen.width / 2), (float)Screen.height - mapHeight / 2);
+			mapCenter = new Vector2(Screen.width / 2, Screen.height - mapHeight / 2);
 		}
 		else if (radarLocation == radarLocationValues.bottomRight)
 		{
-			mapCenter = new Vector2((float)Screen.width - mapWidth / 2, (float)Screen.height - mapHeight / 2);
+			mapCenter = new Vector2(Screen.width - mapWidth / 2, Screen.height - mapHeight / 2);
 		}
 		else if (radarLocation == radarLocationValues.custom)
 		{
@@ -222,35 +222,35 @@ public class Radar : MonoBehaviour
 		}
 		else if (WeaponSelecLocation == WSLocationValues.topCenter)
 		{
-			mapCenter2 = new Vector2((float)(Screen.width / 2), mapHeight2 / 2);
+			mapCenter2 = new Vector2(Screen.width / 2, mapHeight2 / 2);
 		}
 		else if (WeaponSelecLocation == WSLocationValues.topRight)
 		{
-			mapCenter2 = new Vector2((float)Screen.width - mapWidth2 / 2, mapHeight2 / 2);
+			mapCenter2 = new Vector2(Screen.width - mapWidth2 / 2, mapHeight2 / 2);
 		}
 		else if (WeaponSelecLocation == WSLocationValues.middleLeft)
 		{
-			mapCenter2 = new Vector2(mapWidth2 / 2, (float)(Screen.height / 2));
+			mapCenter2 = new Vector2(mapWidth2 / 2, Screen.height / 2);
 		}
 		else if (WeaponSelecLocation == WSLocationValues.middleCenter)
 		{
-			mapCenter2 = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+			mapCenter2 = new Vector2(Screen.width / 2, Screen.height / 2);
 		}
 		else if (WeaponSelecLocation == WSLocationValues.middleRight)
 		{
-			mapCenter2 = new Vector2((float)Screen.width - mapWidth2 / 2, (float)(Screen.height / 2));
+			mapCenter2 = new Vector2(Screen.width - mapWidth2 / 2, Screen.height / 2);
 		}
 		else if (WeaponSelecLocation == WSLocationValues.bottomLeft)
 		{
-			mapCenter2 = new Vector2(mapWidth2 / 2, (float)Screen.height - mapHeight2 / 2);
+			mapCenter2 = new Vector2(mapWidth2 / 2, Screen.height - mapHeight2 / 2);
 		}
 		else if (WeaponSelecLocation == WSLocationValues.bottomCenter)
 		{
-			mapCenter2 = new Vector2((float)(Screen.width / 2), (float)Screen.height - mapHeight2 / 2);
+			mapCenter2 = new Vector2(Screen.width / 2, Screen.height - mapHeight2 / 2);
 		}
 		else if (WeaponSelecLocation == WSLocationValues.bottomRight)
 		{
-			mapCenter2 = new Vector2((float)Screen.width - mapWidth2 / 2, (float)Screen.height - mapHeight2 / 2);
+			mapCenter2 = new Vector2(Screen.width - mapWidth2 / 2, Screen.height - mapHeight2 / 2);
 		}
 		else if (WeaponSelecLocation == WSLocationValues.custom)
 		{

@@ -70,122 +70,122 @@ public class Toberas : MonoBehaviour
 	{
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		// The S steps are undone second, with +1 degree each.
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
@@ -199,122 +199,122 @@ public class Toberas : MonoBehaviour
 	{
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		if(gradosArriba > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,1f,0);
 			gradosArriba--;
 		}
 		// The W steps are undone last, with -1 degree each.
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
 		if(gradosAbajo > 0)
 		{
-			yield return (object) new UnityEngine.WaitForSeconds(0.05f);
+			yield return new UnityEngine.WaitForSeconds(0.05f);
 			transform.Rotate(0,-1f,0);
 			gradosAbajo--;
 		}
