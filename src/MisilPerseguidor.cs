@@ -22,7 +22,7 @@ public class MisilPerseguidor : MonoBehaviour
 		// Looks up the Player again every frame, which also restores a target that FixedUpdate
 		// cleared.
 		GameObject player = GameObject.FindWithTag("Player");
-		if ((bool)player)
+		if (player)
 		{
 			target = player.transform;
 		}
@@ -55,7 +55,7 @@ public class MisilPerseguidor : MonoBehaviour
 		// Stops the first child emitter, if there is one, detaches all children and destroys the
 		// missile.
 		ParticleEmitter particleEmitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
-		if ((bool)particleEmitter)
+		if (particleEmitter)
 		{
 			particleEmitter.emit = false;
 		}
