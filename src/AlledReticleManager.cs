@@ -49,9 +49,9 @@ public class AlledReticleManager : MonoBehaviour
 
 	public virtual void addReticle(GameObject ally)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(ReticlePref, transform.position, transform.rotation);
-		gameObject.transform.parent = ReticlesParent.transform;
-		Reticle reticle = (Reticle)gameObject.GetComponent(typeof(Reticle));
+		GameObject reticleObject = (GameObject)UnityEngine.Object.Instantiate(ReticlePref, transform.position, transform.rotation);
+		reticleObject.transform.parent = ReticlesParent.transform;
+		Reticle reticle = (Reticle)reticleObject.GetComponent(typeof(Reticle));
 		reticle.setParent(ally.transform);
 	}
 
@@ -210,9 +210,9 @@ public class AlledReticleManager : MonoBehaviour
 		int i = 0;
 		while (i < allies.Length)
 		{
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(ReticlePref, transform.position, transform.rotation);
-			gameObject.transform.parent = ReticlesParent.transform;
-			Reticle reticle = (Reticle)gameObject.GetComponent(typeof(Reticle));
+			GameObject reticleObject = (GameObject)UnityEngine.Object.Instantiate(ReticlePref, transform.position, transform.rotation);
+			reticleObject.transform.parent = ReticlesParent.transform;
+			Reticle reticle = (Reticle)reticleObject.GetComponent(typeof(Reticle));
 			reticle.setParent(allies[i].transform);
 			i++;
 		}

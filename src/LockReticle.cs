@@ -131,20 +131,20 @@ public class LockReticle : MonoBehaviour
 		// Nothing is drawn once the followed enemy is gone.
 		if (LockBool && parentObject)
 		{
-			Vector3 vector = Camera.main.WorldToScreenPoint(parentObject.position);
-			float num = vector.y;
+			Vector3 screenPoint = Camera.main.WorldToScreenPoint(parentObject.position);
+			float guiY = screenPoint.y;
 			// Screen y grows upward but GUI y grows downward, so y is flipped.
-			num = Screen.height - num;
-			vector.y = num;
-			if (!(vector.z < 0))
+			guiY = Screen.height - guiY;
+			screenPoint.y = guiY;
+			if (!(screenPoint.z < 0))
 			{
 				// z is zeroed on both points so smoothing and distance work in 2D screen space.
 				LookedPos.z = 0;
-				vector.z = 0;
-				LookedPos = Vector3.SmoothDamp(LookedPos, vector, ref velocity, smoothTime);
+				screenPoint.z = 0;
+				LookedPos = Vector3.SmoothDamp(LookedPos, screenPoint, ref velocity, smoothTime);
 				// Within 20 pixels the lock completes. The state becomes Locked and the animation
 				// stops.
-				if (!(Vector2.Distance(LookedPos, vector) > 20))
+				if (!(Vector2.Distance(LookedPos, screenPoint) > 20))
 				{
 					guiTexture.texture = LockedLocker;
 					LockerState = "Locked";

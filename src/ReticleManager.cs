@@ -26,9 +26,9 @@ public class ReticleManager : MonoBehaviour
 		// Only enemies present at enable get a reticle. Enemies added later need addReticle.
 		for (int i = 0; i < enemies.Length; i++)
 		{
-			GameObject gameObject = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
-			gameObject.transform.parent = ReticlesParent.transform;
-			Reticle reticle = (Reticle)gameObject.gameObject.GetComponent(typeof(Reticle));
+			GameObject reticleObject = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
+			reticleObject.transform.parent = ReticlesParent.transform;
+			Reticle reticle = (Reticle)reticleObject.GetComponent(typeof(Reticle));
 			reticle.setParent(enemies[i].transform);
 		}
 	}
@@ -85,9 +85,9 @@ public class ReticleManager : MonoBehaviour
 
 	public virtual void addReticle(GameObject enemy)
 	{
-		GameObject gameObject = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
-		gameObject.transform.parent = ReticlesParent.transform;
-		Reticle reticle = (Reticle)gameObject.gameObject.GetComponent(typeof(Reticle));
+		GameObject reticleObject = (GameObject)Instantiate(ReticlePref, transform.position, transform.rotation);
+		reticleObject.transform.parent = ReticlesParent.transform;
+		Reticle reticle = (Reticle)reticleObject.GetComponent(typeof(Reticle));
 		reticle.setParent(enemy.transform);
 	}
 
