@@ -99,14 +99,14 @@ public class AlledReticleManager : MonoBehaviour
 		Component[] componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		foreach (Component component in componentsInChildren)
 		{
-			Reticle reticle3 = (Reticle)component;
-			if (target != reticle3 && !OutOfScreen(reticle3.getCamPosition()))
+			Reticle candidate = (Reticle)component;
+			if (target != candidate && !OutOfScreen(candidate.getCamPosition()))
 			{
-				Transform parent = reticle3.getParent();
+				Transform parent = candidate.getParent();
 				float sqrMagnitude = (parent.position - player.position).sqrMagnitude;
 				if (sqrMagnitude < nearestSqrDistance)
 				{
-					reticle = reticle3;
+					reticle = candidate;
 					nearestSqrDistance = sqrMagnitude;
 				}
 			}
@@ -125,17 +125,17 @@ public class AlledReticleManager : MonoBehaviour
 			Component[] componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 			foreach (Component component in componentsInChildren)
 			{
-				Reticle reticle2 = (Reticle)component;
-				Transform parent = reticle2.getParent();
+				Reticle candidate = (Reticle)component;
+				Transform parent = candidate.getParent();
 				if (parent != null && target == null)
 				{
-					var main = Camera.main;
-					var transform = main.transform;
-					Vector3 v = parent.position - transform.position;
+					var mainCamera = Camera.main;
+					var cameraTransform = mainCamera.transform;
+					Vector3 v = parent.position - cameraTransform.position;
 					float magnitude = v.magnitude;
 					if (magnitude < minTargetDistance)
 					{
-						target = reticle2;
+						target = candidate;
 					}
 				}
 			}
@@ -152,14 +152,14 @@ public class AlledReticleManager : MonoBehaviour
 		Component[] componentsInChildren = ReticlesParent.GetComponentsInChildren(typeof(Reticle));
 		foreach (Component component in componentsInChildren)
 		{
-			Reticle reticle3 = (Reticle)component;
-			if (target != reticle3 && !OutOfScreen(reticle3.getCamPosition()))
+			Reticle candidate = (Reticle)component;
+			if (target != candidate && !OutOfScreen(candidate.getCamPosition()))
 			{
-				Transform parent = reticle3.getParent();
+				Transform parent = candidate.getParent();
 				float sqrMagnitude = (parent.position - player.position).sqrMagnitude;
 				if (sqrMagnitude < nearestSqrDistance)
 				{
-					reticle = reticle3;
+					reticle = candidate;
 					nearestSqrDistance = sqrMagnitude;
 				}
 			}

@@ -208,13 +208,13 @@ public class ReticleManagerAllied : MonoBehaviour {
 		/// behind the camera.
 		/// </summary>
 		public virtual bool OutOfScreen(Vector3 thisTransform) { 
-				var flag = false;
-				if (!(thisTransform.x >= 0)) flag = true; 
-				if (!(thisTransform.x <= 1)) flag = true; 
-				if (!(thisTransform.y <= 1)) flag = true;
-				if (!(thisTransform.y >= 0)) flag = true;
-				if (!(thisTransform.z >= 0)) flag = true;
+				var outOfScreen = false;
+				if (!(thisTransform.x >= 0)) outOfScreen = true; 
+				if (!(thisTransform.x <= 1)) outOfScreen = true; 
+				if (!(thisTransform.y <= 1)) outOfScreen = true;
+				if (!(thisTransform.y >= 0)) outOfScreen = true;
+				if (!(thisTransform.z >= 0)) outOfScreen = true;
 		
-				return flag;} virtual public void Main() { } 
+				return outOfScreen;} virtual public void Main() { } 
 
 }
